@@ -113,9 +113,9 @@ namespace SailorOffLights
 
             MediaPlayer.IsRepeating = true;
 
-            // The menu checkbox is read only after the data load, so a Normal state silences music
+            // The menu checkbox is read only after the data load, so an Enabled state silences music
             // by setting the volume to zero rather than by stopping playback.
-            if (MainMenu.boxMusic.CurrentState == XUILibrary.XUICheckBox.State.Normal)
+            if (MainMenu.boxMusic.CurrentState == XUILibrary.XUICheckBox.State.Enabled)
             {
                 MediaPlayer.Volume = 0;
             }

@@ -863,7 +863,7 @@ namespace SailorOffLights
 			#region 金幣、固定點動畫效果
 			// Coin and anchor frames advance every 150 ms while the light is off.
 			animationTime += gameTime.ElapsedGameTime.Milliseconds;
-			if (LevelManager.boxLight.CurrentState == XUICheckBox.State.Unchecked) {
+			if (LevelManager.boxLight.CurrentState == XUICheckBox.State.Enabled) {
 				if (animationTime > 150) {
 					moneyNumber++;
 					if (moneyNumber > 9) {
@@ -1291,12 +1291,12 @@ namespace SailorOffLights
 				for (int i = 0; i < LevelData.Money.Length; i++) {
 					if (LevelData.Money[i].Visible) {
 						//畫陰影
-						if (LevelManager.boxLight.CurrentState == XUICheckBox.State.Unchecked) {
+						if (LevelManager.boxLight.CurrentState == XUICheckBox.State.Enabled) {
 							GameSettings.Draw(spriteBatch, t2dShadow, LevelData.MoneyShadowPos[i], 0.8f * LevelData.ShadowScale * 2);
 						}
 						// Row 1 of moneySR has a single static frame. This only works because
 						// UpdateItemEffect forces moneyNumber to 0 whenever the light box is not
-						// Unchecked. The same holds for anchorSR and anchorNumber.
+						// Enabled. The same holds for anchorSR and anchorNumber.
 						GameSettings.Draw(spriteBatch, LevelData.T2dMoney, LevelData.Money[i].Position, moneySR[(int)LevelManager.boxLight.CurrentState][(int)moneyNumber], 2f);
 					}
 				}
@@ -1305,7 +1305,7 @@ namespace SailorOffLights
 				#region 畫固定點
 				if (LevelData.Anchor.Visible) {
 					//畫陰影
-					if (LevelManager.boxLight.CurrentState == XUICheckBox.State.Unchecked) {
+					if (LevelManager.boxLight.CurrentState == XUICheckBox.State.Enabled) {
 						GameSettings.Draw(spriteBatch, t2dShadow, LevelData.AnchorShadowPos, LevelData.ShadowScale * 2);
 					}
 					GameSettings.Draw(spriteBatch, LevelData.T2dAnchor, LevelData.Anchor.Position, anchorSR[(int)LevelManager.boxLight.CurrentState][(int)anchorNumber], 2f);

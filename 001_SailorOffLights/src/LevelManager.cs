@@ -23,7 +23,7 @@ namespace SailorOffLights
             {
                 ScaleX = GameSettings.SCREEN_SCALE_X * 2.6f,
                 ScaleY = GameSettings.SCREEN_SCALE_Y * 2.6f,
-                CurrentState = XUICheckBox.State.UNCHECKED
+                CurrentState = XUICheckBox.State.Enabled
             };
         }
         #endregion

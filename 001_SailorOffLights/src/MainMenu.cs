@@ -26,8 +26,8 @@ namespace SailorOffLights
 		XUIButton btnReset;
 		XUIButton btnGoback;
 
-		XUIIcon iconSound;
-		XUIIcon iconMusic;
+		XUICheckBox iconSound;
+		XUICheckBox iconMusic;
 
 		XUIPanel resetPanel;
 
@@ -90,18 +90,18 @@ namespace SailorOffLights
 			Texture2D t2dReset1 = XUIHelper.LoadTexture ("Texture/Menu/btnReset1");
 			Texture2D t2dGoback = XUIHelper.LoadTexture ("Texture/Menu/btnGoback");
 
-			// Checkbox state Pressed means the option is off; UpdateUI maps it to volume 0.
+			// Checkbox state Enabled means the option is off; UpdateUI maps it to volume 0.
 			boxMusic = new XUICheckBox (t2dOpen, t2dClose, new Vector2 ((GameSettings.ScreenWidth / 2 - 60) * GameSettings.SCREEN_SCALE_X, 1000 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)){
 				ScaleX = GameSettings.SCREEN_SCALE_X * 2,
 				ScaleY = GameSettings.SCREEN_SCALE_Y * 2
 			};
-			boxMusic.CurrentState = XUICheckBox.State.General;
+			boxMusic.CurrentState = XUICheckBox.State.NotEnabled;
 
 			boxSound = new XUICheckBox (t2dOpen, t2dClose, new Vector2 ((GameSettings.ScreenWidth / 2 - 60) * GameSettings.SCREEN_SCALE_X, 1300 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)){
 				ScaleX = GameSettings.SCREEN_SCALE_X * 2,
 				ScaleY = GameSettings.SCREEN_SCALE_Y * 2
 			};
-			boxSound.CurrentState = XUICheckBox.State.General;
+			boxSound.CurrentState = XUICheckBox.State.NotEnabled;
 
 			btnReset = new XUIButton (t2dReset0, t2dReset1, new Vector2 ((GameSettings.ScreenWidth / 2 - t2dReset0.Width) * GameSettings.SCREEN_SCALE_X, 1600 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), new EventHandler (ResetGameData)){
 				ScaleX = GameSettings.SCREEN_SCALE_X * 2,
@@ -119,11 +119,11 @@ namespace SailorOffLights
 			Texture2D t2dSound0 = XUIHelper.LoadTexture ("Texture/Menu/sound0");
 			// Icons sit left of their checkboxes by twice the icon width plus a margin, matching
 			// the doubled scale.
-			iconMusic = new XUIIcon (t2dMusic1, t2dMusic0, new Vector2 ((GameSettings.ScreenWidth / 2 - t2dMusic1.Width * 2 - 160) * GameSettings.SCREEN_SCALE_X, 1000 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)){
+			iconMusic = new XUICheckBox (t2dMusic1, t2dMusic0, new Vector2 ((GameSettings.ScreenWidth / 2 - t2dMusic1.Width * 2 - 160) * GameSettings.SCREEN_SCALE_X, 1000 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)){
 				ScaleX = GameSettings.SCREEN_SCALE_X * 2,
 				ScaleY = GameSettings.SCREEN_SCALE_Y * 2
 			};
-			iconSound = new XUIIcon (t2dSound1, t2dSound0, new Vector2 ((GameSettings.ScreenWidth / 2 - t2dSound1.Width * 2 - 100) * GameSettings.SCREEN_SCALE_X, 1280 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)){
+			iconSound = new XUICheckBox (t2dSound1, t2dSound0, new Vector2 ((GameSettings.ScreenWidth / 2 - t2dSound1.Width * 2 - 100) * GameSettings.SCREEN_SCALE_X, 1280 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)){
 				ScaleX = GameSettings.SCREEN_SCALE_X * 2,
 				ScaleY = GameSettings.SCREEN_SCALE_Y * 2
 			};
@@ -250,22 +250,22 @@ namespace SailorOffLights
 
 			// Runs every frame, so volumes follow the checkbox state regardless of page, and
 			// MediaPlayer volume is rewritten each time.
-			if (boxMusic.CurrentState == XUICheckBox.State.Pressed) {
-				iconMusic.CurrentState = XUIIcon.State.General;
+			if (boxMusic.CurrentState == XUICheckBox.State.Enabled) {
+				iconMusic.CurrentState = XUICheckBox.State.NotEnabled;
 				GameSettings.MusicVolume = 0;
 				MediaPlayer.Volume = GameSettings.MusicVolume;
 			} else {
-				iconMusic.CurrentState = XUIIcon.State.Pressed;
+				iconMusic.CurrentState = XUICheckBox.State.Enabled;
 				GameSettings.MusicVolume = 1;
 				MediaPlayer.Volume = GameSettings.MusicVolume;
 			}
 
 			// Only the stored value changes; sound effects read SoundVolume where they play.
-			if (boxSound.CurrentState == XUICheckBox.State.Pressed) {
-				iconSound.CurrentState = XUIIcon.State.General;
+			if (boxSound.CurrentState == XUICheckBox.State.Enabled) {
+				iconSound.CurrentState = XUICheckBox.State.NotEnabled;
 				GameSettings.SoundVolume = 0;
 			} else {
-				iconSound.CurrentState = XUIIcon.State.Pressed;
+				iconSound.CurrentState = XUICheckBox.State.Enabled;
 				GameSettings.SoundVolume = 1;
 			}
 		}

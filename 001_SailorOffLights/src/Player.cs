@@ -754,7 +754,7 @@ namespace SailorOffLights
 					// The light going Down turns a horizontal walker vertical, and Up turns a
 					// vertical walker horizontal. The temp directions alternate on each turn.
 					// Starting from Up and Right, the first two Down flips give Up, then Down.
-					case XUILibrary.XUICheckBox.State.Down:
+					case XUILibrary.XUICheckBox.State.Enabled:
 						if ( direction == Direction.Right || direction == Direction.Left ) {
 							direction = tempDirection1;
 							if ( tempDirection1 == Direction.Up ) {
@@ -764,7 +764,7 @@ namespace SailorOffLights
 							}
 						}
 						break;
-					case XUILibrary.XUICheckBox.State.Up:
+					case XUILibrary.XUICheckBox.State.NotEnabled:
 						if ( direction == Direction.Down || direction == Direction.Up ) {
 							direction = tempDirection2;
 							if ( tempDirection2 == Direction.Left ) {
@@ -867,7 +867,7 @@ namespace SailorOffLights
 				// Dark borders only act while the light state is Down. They hurt on levels 24 and
 				// 30 and act as walls on level 25. The hurt sound plays once, because isStop is
 				// set right after it and the IsStop check skips the sound on later frames.
-				if ( LevelManager.boxLight.CurrentState == XUILibrary.XUICheckBox.State.Down ) {
+				if ( LevelManager.boxLight.CurrentState == XUILibrary.XUICheckBox.State.Enabled ) {
 					foreach ( Border arr in LevelData.BorderDark ) {
 						if ( collider.Intersects( arr.Area ) ) {
 							if ( GameData.CurrentLevel == 24 || GameData.CurrentLevel == 30 ) {

@@ -8,7 +8,7 @@ using Microsoft.Xna.Framework.Input.Touch;
 namespace SailorOffLights
 {
     /// <summary>
-    /// A trap hurts the player on contact, but only while the game-wide trap state is not Normal.
+    /// A trap hurts the player on contact, but only while the game-wide trap state is not Bottom.
     /// </summary>
     public class Trap : GameObject
     {
@@ -58,9 +58,9 @@ namespace SailorOffLights
                     break;
             }
 
-            // While the trap state is Normal, the strip is still refreshed but contact has no
+            // While the trap state is Bottom, the strip is still refreshed but contact has no
             // effect.
-            if (GamePlay.TrapState != TrapState.Normal)
+            if (GamePlay.TrapState != TrapState.Bottom)
             {
                 //判斷玩家跟陷阱是否碰撞
                 if (LevelData.Player.Collider.Intersects(collide))

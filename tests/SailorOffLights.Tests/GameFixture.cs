@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using Microsoft.Xna.Framework;
+using SailorOffLights;
+using SailorOffLights_Android;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The one GameMain of the test run, created as Activity1 creates it, on the stand-in's
+    /// portrait screen, with its save file in a folder of its own.
+    /// </summary>
+    public class GameFixture : IDisposable
+    {
+        public GameThread Thread { get; }
+
+        public GameMain Game => (GameMain)Thread.Game;
+
+        public GameFixture()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "sailor-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+            Directory.SetCurrentDirectory(home);
+
+            Thread = new GameThread(() =>
+            {
+                Activity1 activity = new Activity1();
+                Microsoft.Xna.Framework.Game.Activity = activity;
+                GameMain game = new GameMain();
+                activity.SetContentView(game.Window);
+                game.RunOneFrame();
+                return game;
+            });
+        }
+
+        public void Dispose()
+        {
+            Thread.Dispose();
+        }
+    }
+
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<GameFixture>
+    {
+    }
+}
