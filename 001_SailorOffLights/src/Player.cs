@@ -638,12 +638,13 @@ namespace SailorOffLights
 						}
 						break;
 					// When Drop finishes, the player is respawned at the bottom-centre start, 260
-					// scaled units above the screen bottom and offset by tempRange, facing down.
+					// scaled units above the screen bottom and offset by tempRange, facing up as a
+					// level starts.
 					case StateAnimation.Drop:
 						if ( animationNumber > 1 ) {
 							animationNumber = 0;
 							stateAnimation = StateAnimation.Walk;
-							direction = Direction.Down;
+							direction = Direction.Up;
 							position = new Vector2( ( GameSettings.ScreenWidth / 2 - 77 ) * GameSettings.SCREEN_SCALE_X, ( GameSettings.ScreenHeight - 260 ) * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange );
 							walkOrSlip = false;
 							isSpeedUp = false;
@@ -813,15 +814,12 @@ namespace SailorOffLights
 					if ( walkTime >= 200 ) {
 						stuckTimer = 0;
 					}
-					// isCollision is overwritten on each border, so after the loop it only
-					// reflects the last border in the list.
+					isCollision = false;
 					foreach ( Border arr in LevelData.Border ) {
 						Rectangle player = new Rectangle( ( int )position.X, ( int )position.Y, ( int )( 154 * GameSettings.SCREEN_SCALE_X ), ( int )( 220 * GameSettings.SCREEN_SCALE_Y ) );
 
 						if ( player.Intersects( arr.Area ) ) {
 							isCollision = true;
-						} else {
-							isCollision = false;
 						}
 
 						if ( collider2.Intersects( arr.Area ) ) {
@@ -871,6 +869,7 @@ namespace SailorOffLights
 					foreach ( Border arr in LevelData.BorderDark ) {
 						if ( collider.Intersects( arr.Area ) ) {
 							if ( GameData.CurrentLevel == 24 || GameData.CurrentLevel == 30 ) {
+								if ( stateAnimation != StateAnimation.Hurt ) animationNumber = 0;
 								LevelData.Player.StateAnimation = StateAnimation.Hurt;
 								LevelData.Player.IsHurt = true;
 								if ( !LevelData.Player.IsStop) {

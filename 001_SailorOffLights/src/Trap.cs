@@ -66,6 +66,7 @@ namespace SailorOffLights
                 if (LevelData.Player.Collider.Intersects(collide))
                 {
                     //切換到死亡動畫
+                    if (LevelData.Player.StateAnimation != StateAnimation.Hurt) LevelData.Player.AnimationNumber = 0;
                     LevelData.Player.StateAnimation = StateAnimation.Hurt;
                     // Hurt state and IsHurt are set on every overlapping frame. The sound and
                     // frame reset below happen only once.
