@@ -1195,6 +1195,9 @@ namespace SailorOffLights
             // The anchor shadow offset is 10 right and 175 down in unscaled units, so at a scale
             // of 1 an anchor at (694, 372) casts its shadow at (704, 547).
             AnchorShadowPos = Anchor.Position + new Vector2(10 * GameSettings.SCREEN_SCALE_X, 175 * GameSettings.SCREEN_SCALE_Y);
+            // A new sailor for every level start, so his turns (which alternate, see
+            // Player.UpdateState) and his timers begin the same way each time.
+            Player = new Player();
             // The player always starts facing up.
             Player.Direction = Direction.Up;
             // The start point is centred horizontally minus 77 and placed 260 above the bottom,
