@@ -176,6 +176,34 @@ namespace Tests
         }
 
         [Theory]
+        [InlineData(31, 800, 580, StateAnimation.Slip)]     // water at (811, 700)
+        [InlineData(11, 480, 1600, StateAnimation.Trans)]   // red teleport at (456, 1580)
+        [InlineData(17, 1240, 1040, StateAnimation.Trans)]  // blue teleport at (1215, 1031)
+        [InlineData(14, 1148, 650, StateAnimation.Collide)] // the triangle with a corner at (1225, 736)
+        [InlineData(25, 200, 950, StateAnimation.Collide)]  // level 25's dark wall, a wall while the light is in its start state
+        public void WhatTheSailorWalksIntoChangesHisWalk(int level, float x, float y, StateAnimation expected)
+        {
+            StartLevel(fixture, level);
+            PlaceWalking(x, y, Direction.Up);
+            fixture.Thread.Frames(1);
+            fixture.Thread.Run(() =>
+            {
+                Assert.Equal(expected, LevelData.Player.StateAnimation);
+                if (expected == StateAnimation.Slip)
+                {
+                    Assert.True(LevelData.Player.IsSpeedUp);
+                }
+                if (expected == StateAnimation.Trans)
+                {
+                    // Sent to the teleport's exit, facing down.
+                    Teleport teleport = (level == 17 ? LevelData.TeleportBlue : LevelData.Teleport)[0];
+                    Assert.Equal(teleport.TargetPoint, LevelData.Player.Position);
+                    Assert.Equal(Direction.Down, LevelData.Player.Direction);
+                }
+            });
+        }
+
+        [Theory]
         [InlineData(390)]  // against level 1's left wall
         [InlineData(980)]  // against level 1's right wall, the last border of the level
         public void TheLightTakesNoTapWhileTheSailorTouchesAWall(float x)
