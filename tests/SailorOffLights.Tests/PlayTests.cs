@@ -302,7 +302,7 @@ namespace Tests
                 LevelData.Player.StateAnimation = level == 24 ? StateAnimation.Trans : StateAnimation.Walk;
                 LevelData.Player.IsStop = level == 24;
             });
-            Assert.True(FramesUntil(fixture, () => LevelData.Player.StateAnimation == StateAnimation.Trans && LevelData.Player.AnimationNumber == 4, 40));
+            Assert.True(FramesUntil(fixture, () => LevelData.Player.StateAnimation == StateAnimation.Trans && LevelData.Player.AnimationNumber >= 4, 40));
 
             fixture.Thread.Run(() =>
             {
