@@ -159,6 +159,7 @@ namespace SailorOffLights
 
             // Update XUILibrary's touch manager
             TouchManager.Update();
+            KeyboardManager.Update();
 
             base.Update(gameTime);
         }

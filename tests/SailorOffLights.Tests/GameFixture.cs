@@ -19,6 +19,9 @@ namespace Tests
 
         public GameMain Game => (GameMain)Thread.Game;
 
+        /// <summary>The scene the game shows after its first frame.</summary>
+        public SceneManager.GameScene StartScene { get; private set; }
+
         public GameFixture()
         {
             string home = Path.Combine(Path.GetTempPath(), "sailor-tests-" + Guid.NewGuid().ToString("N"));
@@ -33,6 +36,7 @@ namespace Tests
                 GameMain game = new GameMain();
                 activity.SetContentView(game.Window);
                 game.RunOneFrame();
+                StartScene = SceneManager.CurrentScene;
                 return game;
             });
         }
