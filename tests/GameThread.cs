@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
 
@@ -12,7 +13,11 @@ namespace Tests
     public class GameThread : IDisposable
     {
         private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static readonly MethodInfo doUpdate = typeof(Game).GetMethod("DoUpdate", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly MethodInfo doDraw = typeof(Game).GetMethod("DoDraw", BindingFlags.NonPublic | BindingFlags.Instance);
+
         private readonly Thread thread;
+        private readonly GameTime time = new GameTime();
 
         public Game Game { get; private set; }
 
@@ -50,14 +55,20 @@ namespace Tests
             }
         }
 
-        /// <summary>Runs frames of the game (update and draw, at its own frame rate).</summary>
+        /// <summary>
+        /// Runs frames of the game: each one update and one draw, its fixed step (1/30 s) of game
+        /// time apart, whatever the wall clock does meanwhile.
+        /// </summary>
         public void Frames(int count)
         {
             Run(() =>
             {
                 for (int i = 0; i < count; i++)
                 {
-                    Game.RunOneFrame();
+                    time.ElapsedGameTime = Game.TargetElapsedTime;
+                    time.TotalGameTime += Game.TargetElapsedTime;
+                    doUpdate.Invoke(Game, new object[] { time });
+                    doDraw.Invoke(Game, new object[] { time });
                 }
             });
         }

@@ -15,6 +15,8 @@ namespace Tests
     /// </summary>
     public class GameFixture : IDisposable
     {
+        private readonly string home = Path.Combine(Path.GetTempPath(), "sailor-tests-" + Guid.NewGuid().ToString("N"));
+
         public GameThread Thread { get; }
 
         public GameMain Game => (GameMain)Thread.Game;
@@ -24,7 +26,6 @@ namespace Tests
 
         public GameFixture()
         {
-            string home = Path.Combine(Path.GetTempPath(), "sailor-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
             Directory.SetCurrentDirectory(home);
@@ -44,6 +45,7 @@ namespace Tests
         public void Dispose()
         {
             Thread.Dispose();
+            Directory.Delete(home, true);
         }
     }
 

@@ -66,6 +66,21 @@ namespace Tests
             fixture.Thread.Run(() => Assert.Equal(SceneManager.GameScene.LevelSelect, SceneManager.CurrentScene));
         }
 
+        [Fact]
+        public void BackKeyOnTheStageRowFadesToTheMainMenu()
+        {
+            fixture.Thread.Run(() =>
+            {
+                SceneManager.SetScreen(SceneManager.GameScene.LevelSelect);
+                LevelSelect.stageSelect = StageSelect.Main;
+                TouchScreen.Back(true);
+            });
+            fixture.Thread.Frames(1);
+            fixture.Thread.Run(() => TouchScreen.Back(false));
+            fixture.Thread.Frames(21);
+            fixture.Thread.Run(() => Assert.Equal(SceneManager.GameScene.MainMenu, SceneManager.CurrentScene));
+        }
+
         /// <summary>Presses or lifts a finger on Start, or the Enter key.</summary>
         private static void Press(bool enter, bool down)
         {
