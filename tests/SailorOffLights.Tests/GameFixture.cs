@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Media;
 using SailorOffLights;
 using SailorOffLights_Android;
 using Xunit;
@@ -21,8 +22,9 @@ namespace Tests
 
         public GameMain Game => (GameMain)Thread.Game;
 
-        /// <summary>The scene the game shows after its first frame.</summary>
+        /// <summary>The scene the game shows, and the song it plays, after its first frame.</summary>
         public SceneManager.GameScene StartScene { get; private set; }
+        public Song StartSong { get; private set; }
 
         public GameFixture()
         {
@@ -38,6 +40,7 @@ namespace Tests
                 activity.SetContentView(game.Window);
                 game.RunOneFrame();
                 StartScene = SceneManager.CurrentScene;
+                StartSong = MediaPlayer.Queue.ActiveSong;
                 return game;
             });
         }

@@ -4,7 +4,6 @@ using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
-using Microsoft.Xna.Framework.Media;
 using SailorOffLights;
 using Xunit;
 
@@ -35,7 +34,7 @@ namespace Tests
                 Assert.False(fixture.Game.GraphicsDevice.PresentationParameters.IsFullScreen);
                 Assert.NotNull(MainMenu.boxMusic);
                 Assert.NotNull(MainMenu.boxSound);
-                Assert.Same(LevelData.sei[0], MediaPlayer.Queue.ActiveSong);
+                Assert.Same(LevelData.sei[0], fixture.StartSong);
             });
         }
 
