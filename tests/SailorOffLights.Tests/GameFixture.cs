@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Media;
 using SailorOffLights;
 using SailorOffLights_Android;
 using Xunit;
@@ -15,13 +16,18 @@ namespace Tests
     /// </summary>
     public class GameFixture : IDisposable
     {
+        private readonly string home = Path.Combine(Path.GetTempPath(), "sailor-tests-" + Guid.NewGuid().ToString("N"));
+
         public GameThread Thread { get; }
 
         public GameMain Game => (GameMain)Thread.Game;
 
+        /// <summary>The scene the game shows, and the song it plays, after its first frame.</summary>
+        public SceneManager.GameScene StartScene { get; private set; }
+        public Song StartSong { get; private set; }
+
         public GameFixture()
         {
-            string home = Path.Combine(Path.GetTempPath(), "sailor-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
             Directory.SetCurrentDirectory(home);
@@ -33,6 +39,8 @@ namespace Tests
                 GameMain game = new GameMain();
                 activity.SetContentView(game.Window);
                 game.RunOneFrame();
+                StartScene = SceneManager.CurrentScene;
+                StartSong = MediaPlayer.Queue.ActiveSong;
                 return game;
             });
         }
@@ -40,6 +48,7 @@ namespace Tests
         public void Dispose()
         {
             Thread.Dispose();
+            Directory.Delete(home, true);
         }
     }
 
