@@ -43,7 +43,6 @@ namespace XUILibrary
         #region IsKeyClick 返回一个键是否单击
         public static bool IsKeyClick(Keys keys)
         {
-            LAST_STATE1 = Keyboard.GetState();
             return (NOW_STATE.IsKeyDown(keys) && !LAST_STATE1.IsKeyDown(keys));
         }
         #endregion

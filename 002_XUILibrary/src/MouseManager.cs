@@ -68,8 +68,7 @@ namespace XUILibrary
         }
 
         /// <summary>
-        /// Tests against the same bounds as TouchManager.IsTouchOver for XUIBase, including the
-        /// uneven left and right edges when the element is centred and scaled.
+        /// Tests against the same bounds as TouchManager.IsTouchOver for XUIBase.
         /// </summary>
         public static bool IsMouseOver(XUIBase ui)
         {
@@ -82,8 +81,8 @@ namespace XUILibrary
                 }
                 else
                 {
-                    if (NOW_STATE.X >= (ui.Position.X - ui.Width / 2) * XUIManager.SCREEN_RATIO.X && NOW_STATE.X <= (ui.Position.X + ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X &&
-                        NOW_STATE.Y >= (ui.Position.Y - ui.Height / 2) * XUIManager.SCREEN_RATIO.Y && NOW_STATE.Y <= (ui.Position.Y + ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y) return true;
+                    if (NOW_STATE.X >= (ui.Position.X - ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X && NOW_STATE.X <= (ui.Position.X + ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X &&
+                        NOW_STATE.Y >= (ui.Position.Y - ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y && NOW_STATE.Y <= (ui.Position.Y + ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y) return true;
                 }
             }
 
@@ -131,11 +130,6 @@ namespace XUILibrary
         /// </summary>
         public static bool IsMouseLeftClick()
         {
-            // This overwrites LAST_STATE1 with a fresh poll, which also changes what the
-            // scroll-wheel checks compare against until the next Update. If that fresh poll
-            // already reads pressed, the method returns false.
-            LAST_STATE1 = Mouse.GetState();
-
             if (NOW_STATE.LeftButton == ButtonState.Pressed && LAST_STATE1.LeftButton == ButtonState.Released) return true;
 
             return false;
@@ -146,10 +140,6 @@ namespace XUILibrary
         /// </summary>
         public static bool IsMouseRightClick()
         {
-            // Polls the mouse into LAST_STATE1 in the same way as IsMouseLeftClick, with the same
-            // side effect on the scroll-wheel checks.
-            LAST_STATE1 = Mouse.GetState();
-
             if (NOW_STATE.RightButton == ButtonState.Pressed && LAST_STATE1.RightButton == ButtonState.Released) return true;
 
             return false;
@@ -200,8 +190,6 @@ namespace XUILibrary
         /// </summary>
         public static bool IsMouseScrollWheelUpward()
         {
-            // Compares against LAST_STATE1, which IsMouseLeftClick or IsMouseRightClick may
-            // already have replaced earlier in the same frame.
             if (NOW_STATE.ScrollWheelValue > LAST_STATE1.ScrollWheelValue) return true;
 
             return false;

@@ -38,11 +38,11 @@ namespace XUILibrary
                 }
                 else
                 {
-                    // Only the right and bottom edges are multiplied by ScaleX and ScaleY; the
-                    // left and top edges use the unscaled half-size. For example, Position.X 100,
-                    // Width 40 and ScaleX 2 give an X range of 80 to 140, not 60 to 140.
-                    if (gesture.Position.X >= (ui.Position.X - ui.Width / 2) * XUIManager.SCREEN_RATIO.X && gesture.Position.X <= (ui.Position.X + ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X &&
-                        gesture.Position.Y >= (ui.Position.Y - ui.Height / 2) * XUIManager.SCREEN_RATIO.Y && gesture.Position.Y <= (ui.Position.Y + ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y) return true;
+                    // The half-size is scaled on both sides, as the control is drawn around its
+                    // centre. For example, Position.X 100, Width 40 and ScaleX 2 give an X range
+                    // of 60 to 140.
+                    if (gesture.Position.X >= (ui.Position.X - ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X && gesture.Position.X <= (ui.Position.X + ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X &&
+                        gesture.Position.Y >= (ui.Position.Y - ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y && gesture.Position.Y <= (ui.Position.Y + ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y) return true;
                 }
             }
 
@@ -143,8 +143,8 @@ namespace XUILibrary
                     }
                     else
                     {
-                        if (tl.Position.X >= (ui.Position.X - ui.Width / 2) * XUIManager.SCREEN_RATIO.X && tl.Position.X <= (ui.Position.X + ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X &&
-                             tl.Position.Y >= (ui.Position.Y - ui.Height / 2) * XUIManager.SCREEN_RATIO.Y && tl.Position.Y <= (ui.Position.Y + ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y) return true;
+                        if (tl.Position.X >= (ui.Position.X - ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X && tl.Position.X <= (ui.Position.X + ui.Width / 2 * ui.ScaleX) * XUIManager.SCREEN_RATIO.X &&
+                             tl.Position.Y >= (ui.Position.Y - ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y && tl.Position.Y <= (ui.Position.Y + ui.Height / 2 * ui.ScaleY) * XUIManager.SCREEN_RATIO.Y) return true;
                     }
                 }
             }

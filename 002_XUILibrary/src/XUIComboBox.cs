@@ -135,7 +135,7 @@ namespace XUILibrary
         public string Text
         {
             get { return selectedItem; }
-            set { selectedItem = String.Empty; }
+            set { selectedItem = value; }
         }
 
         public Vector2 TextPosition
@@ -155,6 +155,7 @@ namespace XUILibrary
         }
 
         float padding;
+        Rectangle textArea; // the box the selected text is fitted into
         public float Padding
         {
             get { return padding; }
@@ -164,7 +165,7 @@ namespace XUILibrary
         {
             get
             {
-                return new Rectangle();
+                return textArea;
             }
         }
         #endregion
@@ -341,13 +342,17 @@ namespace XUILibrary
         {
             textScale = 1;
             if (destinationRectangle.IsEmpty)
-                area = new Rectangle();
+                textArea = new Rectangle((int)position.X, (int)position.Y, (int)(texture.Width * scaleX), (int)(texture.Height * scaleY));
             else
-                area = new Rectangle();
+                textArea = new Rectangle(destinationRectangle.X, destinationRectangle.Y, (int)(destinationRectangle.Width * scaleX), (int)(destinationRectangle.Height * scaleY));
 
-            padding = area.Width * 0.1f;
+            padding = textArea.Width * 0.1f;
             float width = font.MeasureString(selectedItem).X;
             float height = font.MeasureString(selectedItem).Y;
+            // The padding is kept at the sides only: it is a tenth of the width, which for a wide box
+            // is more than its height.
+            while (width * textScale + 2 * padding > textArea.Width || height * textScale > textArea.Height)
+                textScale -= 0.01f;
         }
 
         protected override void UpdateDrag()

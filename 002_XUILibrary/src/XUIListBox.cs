@@ -37,7 +37,7 @@ namespace XUILibrary
         public int SelectedIndex
         {
             get { return selectedIndex; }
-            set { selectedIndex = value; }
+            set { selectedIndex = value; selectedItem = listText[index + value]; }
         }
 
         /// <summary>
@@ -232,6 +232,11 @@ namespace XUILibrary
                                     selectedItem = listText[index + i];
                                 }
                             }
+                            else if (TouchManager.TouchCollection[0].State == TouchLocationState.Pressed)
+                            {
+                                selectedIndex = i;
+                                selectedItem = listText[index + i];
+                            }
                             return;
                         }
                     }
@@ -303,6 +308,7 @@ namespace XUILibrary
         {
             listText.Remove(name);
             count = listText.Count;
+            listItemBounds.Clear();
             GetlistTextItemBound(listText);
         }
 

@@ -192,7 +192,7 @@ namespace XUILibrary
 
         public float TextScale
         {
-            get { return Scale.X; }
+            get { return textScale; }
         }
 
         public Rectangle TextArea
@@ -350,7 +350,7 @@ namespace XUILibrary
 
         private void SubValue(Object sender, EventArgs args)
         {
-            currentValue -= stepValue;
+            currentValue = Math.Round(currentValue - stepValue, 2);
             // Clamps at MinValue, so pressing sub at the limit leaves the value there.
             if (currentValue <= minValue) currentValue = minValue;
 

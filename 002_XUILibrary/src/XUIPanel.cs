@@ -37,7 +37,7 @@ namespace XUILibrary
             get { return (int)(panelWidth * scaleX); }
             set
             {
-                panelWidth = (int)(value * scaleY);
+                panelWidth = (int)(value * scaleX);
                 // destinationRectangle only grows when the panel is larger than its texture.
                 if (panelWidth > texture.Width)
                     destinationRectangle.Width = panelWidth;
@@ -64,12 +64,13 @@ namespace XUILibrary
             get { return position; }
             set
             {
+                Vector2 move = value - position;
                 position = value;
-                // Each child is moved by the assigned panel position, and its clip is recomputed
-                // against the panel's right and bottom edges.
+                // Each child is moved by the change in the panel position, and its clip is
+                // recomputed against the panel's right and bottom edges.
                 foreach (XUIBase uiTemp in uiList)
                 {
-                    uiTemp.Position += position;
+                    uiTemp.Position += move;
                     uiTemp.SourceRectangle = new Rectangle(0, 0, (int)position.X + panelWidth - (int)uiTemp.Position.X
                         , (int)position.Y + panelHeight - (int)uiTemp.Position.Y);
                 }

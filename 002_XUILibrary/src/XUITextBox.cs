@@ -120,6 +120,7 @@ namespace XUILibrary
             : this(t2dBackground, font)
         {
             this.position = position;
+            Text = text; // rebuilds the area and the text position at this position
         }
 
         
@@ -149,6 +150,7 @@ namespace XUILibrary
             : this(backgroundPath, fontPath)
         {
             this.position = position;
+            Text = text; // rebuilds the area and the text position at this position
         }
 
 

@@ -145,7 +145,7 @@ namespace XUILibrary
 			this.font = font;
 
 			selectColor = Color.Red;
-			textOrigin = Vector2.Zero;
+			TextOrigin = Vector2.Zero;
 			sourceRectangle = Rectangle.Empty;
 			isUseClickEvent = true;
 			visualEffect = VisualEffect.Normal;
@@ -159,7 +159,7 @@ namespace XUILibrary
 		public XUITextMenu(String text, SpriteFont font, Vector2 position)
 			: this(text, font)
 		{
-			this.position = position;
+			Position = position;
 		}
 		/// <summary>
 		/// Update TextMenu
@@ -171,13 +171,13 @@ namespace XUILibrary
 				if (TouchManager.TouchCollection.Count > 0 && isUseClickEvent)
 				{
 					// Only the first touch is checked. A press or move inside area sets isTouch. A
-					// release clears it and raises OnClick.
+					// release after that clears it and raises OnClick.
 					if (TouchManager.IsTouchOver(area) && ((TouchManager.TouchCollection[0].State == TouchLocationState.Moved ||
 						TouchManager.TouchCollection[0].State == TouchLocationState.Pressed)))
 					{
 						isTouch = true;
 					}
-					else if (TouchManager.TouchCollection[0].State == TouchLocationState.Released)
+					else if (isTouch && TouchManager.TouchCollection[0].State == TouchLocationState.Released)
 					{
 						isTouch = false;
 						// Copying the handler to a local keeps it from becoming null between the

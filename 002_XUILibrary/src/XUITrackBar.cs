@@ -156,27 +156,23 @@ namespace XUILibrary
                     if (TouchManager.TouchCollection.Count > 0)
                         if (TouchManager.IsTouchOver(this))
                         {
-                            // The value is read from the knob's position before the knob is moved
-                            // to the touch point, so during a drag CurrentValue reflects the knob
-                            // position from the previous frame.
-                            currentValue = MathHelper.Clamp((btn.Position.X - position.X) / proportion, 0f, 100f);
-
                             // Only the first touch point steers the knob, and it is centred under
-                            // that point. CheckBorder then clamps the knob into the track.
+                            // that point. CheckBorder then clamps the knob into the track, and the
+                            // value is read from where the knob now is.
                             btn.Position = new Vector2(TouchManager.TouchCollection[0].Position.X - btn.Width / 2, btn.Position.Y);
                             CheckBorder();
+                            currentValue = MathHelper.Clamp((btn.Position.X - position.X) / proportion, 0f, 100f);
                         }
 
                 if (XUIManager.InputMode == InputMode.Mouse) //處理滑鼠輸入。
                     if (MouseManager.IsMouseLeftDown())
                         if (MouseManager.IsMouseOver(this))
                         {
-                            // Same ordering as the touch branch: the value is taken from the knob
-                            // position before the knob follows the mouse.
-                            currentValue = MathHelper.Clamp((btn.Position.X - position.X) / proportion, 0f, 100f);
-
+                            // Same ordering as the touch branch: the knob follows the mouse, then
+                            // the value is taken from its position.
                             btn.Position = new Vector2(MouseManager.Position.X - btn.Width / 2, btn.Position.Y);
                             CheckBorder();
+                            currentValue = MathHelper.Clamp((btn.Position.X - position.X) / proportion, 0f, 100f);
                         }
 
                 UpdateVisualEffect();
