@@ -1,0 +1,162 @@
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
+using Microsoft.Xna.Framework.Media;
+using SailorOffLights;
+using XUILibrary;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>A finger on the stand-in's touchscreen, aimed in the game's 1536x2048 design space.</summary>
+    public static class Finger
+    {
+        /// <summary>Screen pixel of a design point (the game's own scale and vertical margin).</summary>
+        public static Vector2 At(float x, float y, float margin = 1f)
+        {
+            return new Vector2(x * GameSettings.SCREEN_SCALE_X, y * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange * margin);
+        }
+
+        /// <summary>Press, one frame, lift, one frame.</summary>
+        public static void Tap(GameFixture fixture, float x, float y, float margin = 1f)
+        {
+            fixture.Thread.Run(() => TouchScreen.Touch(TouchLocationState.Pressed, At(x, y, margin)));
+            fixture.Thread.Frames(1);
+            fixture.Thread.Run(() => TouchScreen.Touch(TouchLocationState.Released, At(x, y, margin)));
+            fixture.Thread.Frames(1);
+        }
+
+        /// <summary>Frames enough for a whole fade (10 frames to black, 10 back).</summary>
+        public static void Fade(GameFixture fixture)
+        {
+            fixture.Thread.Frames(24);
+        }
+
+        public static T Get<T>(GameFixture fixture, string name)
+        {
+            foreach (GameComponent component in fixture.Game.Components)
+            {
+                if (component is T found)
+                {
+                    return found;
+                }
+            }
+            return default;
+        }
+
+        public static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+        }
+    }
+
+    [Collection("Game")]
+    public class MenuTests
+    {
+        private readonly GameFixture fixture;
+
+        public MenuTests(GameFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private MainMenu OnFirstPage()
+        {
+            MainMenu menu = null;
+            fixture.Thread.Run(() =>
+            {
+                menu = Finger.Get<MainMenu>(fixture, null);
+                SceneManager.SetScreen(SceneManager.GameScene.MainMenu);
+                Finger.SetField(menu, "menuState", MenuState.General);
+                MainMenu.boxMusic.CurrentState = XUICheckBox.State.NotEnabled;
+                MainMenu.boxSound.CurrentState = XUICheckBox.State.NotEnabled;
+            });
+            Finger.Fade(fixture);
+            return menu;
+        }
+
+        [Fact]
+        public void SettingsPageTurnsMusicAndSoundOffAndOnAndGoesBack()
+        {
+            MainMenu menu = OnFirstPage();
+
+            Finger.Tap(fixture, 768, 1500); // Settings
+            Finger.Fade(fixture);
+            fixture.Thread.Run(() => Assert.Equal(MenuState.Settings, Finger.Field(menu, "menuState")));
+
+            Finger.Tap(fixture, 768, 1060); // music box
+            Finger.Tap(fixture, 768, 1360); // sound box
+            fixture.Thread.Run(() =>
+            {
+                Assert.Equal(XUICheckBox.State.Enabled, MainMenu.boxMusic.CurrentState);
+                Assert.Equal(XUICheckBox.State.NotEnabled, ((XUICheckBox)Finger.Field(menu, "iconMusic")).CurrentState);
+                Assert.Equal(0f, MediaPlayer.Volume);
+                Assert.Equal(XUICheckBox.State.NotEnabled, ((XUICheckBox)Finger.Field(menu, "iconSound")).CurrentState);
+                Assert.Equal(0f, GameSettings.SoundVolume);
+            });
+
+            Finger.Tap(fixture, 768, 1060);
+            Finger.Tap(fixture, 768, 1360);
+            fixture.Thread.Run(() =>
+            {
+                Assert.Equal(XUICheckBox.State.Enabled, ((XUICheckBox)Finger.Field(menu, "iconMusic")).CurrentState);
+                Assert.Equal(1f, MediaPlayer.Volume);
+                Assert.Equal(1f, GameSettings.SoundVolume);
+            });
+
+            Finger.Tap(fixture, 130, 130); // Go back
+            Finger.Fade(fixture);
+            fixture.Thread.Run(() => Assert.Equal(MenuState.General, Finger.Field(menu, "menuState")));
+        }
+
+        [Fact]
+        public void ResetPanelClearsProgressOnlyOnSure()
+        {
+            MainMenu menu = OnFirstPage();
+            fixture.Thread.Run(() =>
+            {
+                GameData.ResetData();
+                GameData.LevelGetMoney[0] = 3;
+                GameData.IsLevelLock[1] = true;
+                GameData.CurrentMoney = 3;
+            });
+            Finger.Tap(fixture, 768, 1500); // Settings
+            Finger.Fade(fixture);
+            XUIPanel panel = null;
+            fixture.Thread.Run(() => panel = (XUIPanel)Finger.Field(menu, "resetPanel"));
+
+            // The panel sits at design (318, 824) with half the margin; Sure, Cancel and Close are inside it.
+            void TapInPanel(float x, float y) => Finger.Tap(fixture, 318 + x, 824 + y, 0.5f);
+            foreach (Vector2 hide in new[] { new Vector2(660, 630), new Vector2(810, 146) }) // Cancel, Close
+            {
+                Finger.Tap(fixture, 768, 1700); // Reset
+                fixture.Thread.Run(() => Assert.True(panel.Visible));
+                TapInPanel(hide.X, hide.Y);
+                fixture.Thread.Run(() =>
+                {
+                    Assert.False(panel.Visible);
+                    Assert.Equal(3, GameData.CurrentMoney);
+                    Assert.True(GameData.IsLevelLock[1]);
+                });
+            }
+
+            Finger.Tap(fixture, 768, 1700);
+            TapInPanel(230, 630); // Sure
+            fixture.Thread.Run(() =>
+            {
+                Assert.False(panel.Visible);
+                Assert.Equal(0, GameData.CurrentMoney);
+                Assert.Equal(0, GameData.LevelGetMoney[0]);
+                Assert.False(GameData.IsLevelLock[1]);
+            });
+
+            Finger.Tap(fixture, 130, 130);
+            Finger.Fade(fixture);
+        }
+    }
+}
