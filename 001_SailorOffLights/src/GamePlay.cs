@@ -481,7 +481,7 @@ namespace SailorOffLights
 				Goback(sender, e);
 				return;
 			}
-			if (GameData.CurrentLevel == 40 && GameData.CurrentMoney < 110) {
+			if (GameData.CurrentLevel == 40 && GameData.CurrentMoney < 110 || GameData.CurrentLevel == 50) {
 				Goback(sender, e);
 				return;
 			}
@@ -809,6 +809,7 @@ namespace SailorOffLights
 			if (LevelData.Player.StateAnimation == StateAnimation.Hurt && LevelData.Player.IsDie) {
 				LevelData.SetLevelData(GameData.CurrentLevel);
 				Reset();
+				tempMoney = 0;
 				GameData.TempGetMoney[GameData.CurrentLevel - 1] = 0;
 				LevelData.Player.IsDie = false;
 				LevelData.Player.IsStop = false;
@@ -981,6 +982,9 @@ namespace SailorOffLights
 							GameData.TempGetMoney[GameData.CurrentLevel - 1] = GameData.LevelGetMoney[GameData.CurrentLevel - 1];
 						}
 						GameData.LevelGetMoney[GameData.CurrentLevel - 1] = GameData.TempGetMoney[GameData.CurrentLevel - 1];
+						if (GameData.LevelGetMoney[GameData.CurrentLevel - 1] > 3) {
+							GameData.LevelGetMoney[GameData.CurrentLevel - 1] = 3;
+						}
 
 						GameData.CurrentMoney = 0;
 						for (int i = 0; i < GameData.LevelGetMoney.Length; i++) {
@@ -1013,9 +1017,6 @@ namespace SailorOffLights
 							GameData.IsStageLock[3] = true;
 						}
 
-						if (GameData.LevelGetMoney[GameData.CurrentLevel - 1] > 3) {
-							GameData.LevelGetMoney[GameData.CurrentLevel - 1] = 3;
-						}
 						GameData.SaveData();
 						#endregion
 					}

@@ -450,6 +450,7 @@ namespace SailorOffLights
 				if (isGoLevel)
 				{
 					SceneManager.SetScreen(SceneManager.GameScene.GamePlay);
+					GameData.TempGetMoney[GameData.CurrentLevel - 1] = 0;
 					// This runs after the scene is switched to GamePlay and after SetLevelData has
 					// set the current level in the click handler, so it sees the new level.
 					ControlMusic(gameTime);
@@ -622,6 +623,7 @@ namespace SailorOffLights
 		{
 			// The stage's first level is always clickable. Level i+1 follows IsLevelLock at id
 			// i+1+10*stage, and true means open.
+			selectStageNumber = stage + 1;
 			levelIcon[0].Update();
 			for (int i = 0; i < 9; i++)
 				if (GameData.IsLevelLock[i + 1 + 10 * stage])

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     [Collection("Game")]
-    public class LevelSelectTests
+    public class LevelSelectTests : System.IDisposable
     {
         private readonly GameFixture fixture;
 
@@ -19,50 +19,16 @@ namespace Tests
             this.fixture = fixture;
         }
 
-        /// <summary>The level select on the given view, progress cleared, the stage row laid out as at start.</summary>
-        private LevelSelect Open(StageSelect view)
+        /// <summary>Leaves the game on its first scene for the tests that follow.</summary>
+        public void Dispose()
         {
-            LevelSelect select = null;
-            fixture.Thread.Run(() =>
-            {
-                select = Finger.Get<LevelSelect>(fixture, null);
-                GameData.ResetData();
-                for (int i = 0; i < GamePlay.helpMode.Length; i++)
-                {
-                    GamePlay.helpMode[i] = HelpMode.End;
-                }
-                SceneManager.SetScreen(SceneManager.GameScene.LevelSelect);
-                LevelSelect.stageSelect = view;
-                LevelSelect.selectNumber = 1;
-                typeof(LevelSelect).GetMethod("SetIconPosition", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(select, null);
-            });
-            Finger.Fade(fixture);
-            return select;
-        }
-
-        /// <summary>The colour drawn at a design point in the last frame.</summary>
-        private Color Pixel(float x, float y)
-        {
-            Color[] pixel = new Color[1];
-            fixture.Thread.Run(() =>
-            {
-                Vector2 at = Finger.At(x, y);
-                fixture.Game.GraphicsDevice.GetBackBufferData(new Rectangle((int)at.X, (int)at.Y, 1, 1), pixel, 0, 1);
-            });
-            return pixel[0];
-        }
-
-        private Color Art(string name)
-        {
-            Color[] pixel = new Color[1];
-            fixture.Thread.Run(() => XUIHelper.LoadTexture("Texture/LevelSelect/" + name).GetData(0, new Rectangle(0, 0, 1, 1), pixel, 0, 1));
-            return pixel[0];
+            fixture.Thread.Run(() => SceneManager.SetScreen(SceneManager.GameScene.MainMenu));
         }
 
         [Fact]
         public void StageRowFollowsADragShowsLocksAndTheCoinTotalAndOpensOpenStages()
         {
-            LevelSelect select = Open(StageSelect.Main);
+            LevelSelect select = Finger.OpenLevelSelect(fixture, StageSelect.Main);
             XUIButton[] icons = null;
             fixture.Thread.Run(() =>
             {
@@ -88,13 +54,13 @@ namespace Tests
             }
 
             // "23/150", and stage 2 under its lock.
-            Assert.Equal(Art("2"), Pixel(890, 165));
-            Assert.Equal(Art("3"), Pixel(970, 165));
-            Assert.Equal(Art("slash"), Pixel(1030, 165));
-            Assert.Equal(Art("1"), Pixel(1090, 165));
-            Assert.Equal(Art("5"), Pixel(1150, 165));
-            Assert.Equal(Art("0"), Pixel(1210, 165));
-            Assert.NotEqual(Art("lv2"), Pixel(1286, 1024));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/2"), Finger.Pixel(fixture, 890, 165));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/3"), Finger.Pixel(fixture, 970, 165));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/slash"), Finger.Pixel(fixture, 1030, 165));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/1"), Finger.Pixel(fixture, 1090, 165));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/5"), Finger.Pixel(fixture, 1150, 165));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/0"), Finger.Pixel(fixture, 1210, 165));
+            Assert.NotEqual(Finger.Art(fixture, "LevelSelect/lv2"), Finger.Pixel(fixture, 1286, 1024));
 
             Finger.Tap(fixture, 1286, 1024); // locked stage 2
             Finger.Fade(fixture);
@@ -102,10 +68,69 @@ namespace Tests
 
             fixture.Thread.Run(() => GameData.IsStageLock[0] = true);
             fixture.Thread.Frames(1);
-            Assert.Equal(Art("lv2"), Pixel(1286, 1024));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/lv2"), Finger.Pixel(fixture, 1286, 1024));
             Finger.Tap(fixture, 1286, 1024);
             Finger.Fade(fixture);
             fixture.Thread.Run(() => Assert.Equal(StageSelect.Two, LevelSelect.stageSelect));
+        }
+    
+        [Fact]
+        public void LevelGridShowsLocksAndCoinsOpensOpenLevelsWithTheirMusicAndGoesBack()
+        {
+            Finger.OpenLevelSelect(fixture, StageSelect.One);
+            fixture.Thread.Run(() => GameData.LevelGetMoney[0] = 2);
+            fixture.Thread.Frames(1);
+            Color coin = Finger.Art(fixture, "LevelSelect/money");
+            Assert.Equal(coin, Finger.Pixel(fixture, 175, 960));
+            Assert.Equal(coin, Finger.Pixel(fixture, 230, 960));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/icon1"), Finger.Pixel(fixture, 285, 960));
+            Assert.Equal(Finger.Art(fixture, "LevelSelect/lock"), Finger.Pixel(fixture, 496, 908));
+
+            Finger.Tap(fixture, 496, 908); // locked level 2
+            Finger.Fade(fixture);
+            fixture.Thread.Run(() => Assert.Equal(SceneManager.GameScene.LevelSelect, SceneManager.CurrentScene));
+
+            Finger.Tap(fixture, 130, 130); // Go back: the stage row
+            Finger.Fade(fixture);
+            fixture.Thread.Run(() => Assert.Equal(StageSelect.Main, LevelSelect.stageSelect));
+            Finger.Tap(fixture, 768, 1024); // stage 1
+            Finger.Fade(fixture);
+            Finger.Tap(fixture, 228, 908); // level 1
+            Finger.Fade(fixture);
+            fixture.Thread.Run(() =>
+            {
+                Assert.Equal(SceneManager.GameScene.GamePlay, SceneManager.CurrentScene);
+                Assert.Equal(1, GameData.CurrentLevel);
+                Assert.Same(LevelData.sei[1], MediaPlayer.Queue.ActiveSong);
+            });
+
+            Finger.OpenLevelSelect(fixture, StageSelect.Three);
+            Finger.Tap(fixture, 130, 130);
+            Finger.Fade(fixture);
+            Finger.Tap(fixture, 130, 130); // Go back again: the main menu
+            Finger.Fade(fixture);
+            fixture.Thread.Run(() => Assert.Equal(SceneManager.GameScene.MainMenu, SceneManager.CurrentScene));
+        }
+
+        [Fact]
+        public void AfterNextCrossesIntoStageTwoTheGridStartsStageTwosLevels()
+        {
+            Finger.EnterLevel(fixture, 10);
+            fixture.Thread.Run(() =>
+            {
+                GameData.CurrentMoney = 20;
+                GameData.IsLevelLock[12] = true;
+                for (int i = 0; i < 7; i++) GameData.LevelGetMoney[i] = 3;
+            });
+            Finger.ReachAnchor(fixture);
+            Finger.Tap(fixture, 1068, 1650); // Next level: 11
+            Finger.Fade(fixture);
+            Finger.Tap(fixture, 1408, 90); // Pause
+            Finger.Tap(fixture, 1200, 1200); // Go back: stage 2's grid
+            Finger.Fade(fixture);
+            Finger.Tap(fixture, 764, 908); // its third level
+            Finger.Fade(fixture);
+            fixture.Thread.Run(() => Assert.Equal(13, GameData.CurrentLevel));
         }
     }
 }

@@ -32,7 +32,80 @@ namespace Tests
             fixture.Thread.Frames(24);
         }
 
-        public static T Get<T>(GameFixture fixture, string name)
+        /// <summary>The level select on the given view, progress cleared, the stage row laid out as at start.</summary>
+        public static LevelSelect OpenLevelSelect(GameFixture fixture, StageSelect view)
+        {
+            LevelSelect select = null;
+            fixture.Thread.Run(() =>
+            {
+                select = Get<LevelSelect>(fixture);
+                // The play scene as its go-back paths leave it.
+                GamePlay play = Get<GamePlay>(fixture);
+                typeof(GamePlay).GetMethod("Reset", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(play, null);
+                SetField(play, "tempMoney", 0);
+                GameData.ResetData();
+                for (int i = 0; i < GamePlay.helpMode.Length; i++)
+                {
+                    GamePlay.helpMode[i] = HelpMode.End;
+                }
+                SceneManager.SetScreen(SceneManager.GameScene.LevelSelect);
+                LevelSelect.stageSelect = view;
+                LevelSelect.selectNumber = 1;
+                SetField(select, "selectStageNumber", (int)view);
+                typeof(LevelSelect).GetMethod("SetIconPosition", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(select, null);
+            });
+            Finger.Fade(fixture);
+            return select;
+        }
+
+        /// <summary>Opens a level (and only it) and taps its icon on its stage's grid.</summary>
+        public static void EnterLevel(GameFixture fixture, int level)
+        {
+            OpenLevelSelect(fixture, (StageSelect)((level - 1) / 10 + 1));
+            fixture.Thread.Run(() => GameData.IsLevelLock[level - 1] = true);
+            int icon = (level - 1) % 10;
+            Tap(fixture, 228 + 268 * (icon % 5), 908 + 350 * (icon / 5));
+            Fade(fixture);
+        }
+
+        /// <summary>The sailor takes the level's first coins, one a frame.</summary>
+        public static void TakeCoins(GameFixture fixture, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                fixture.Thread.Run(() => LevelData.Player.Position = LevelData.Money[i].Position);
+                fixture.Thread.Frames(1);
+            }
+        }
+
+        /// <summary>The sailor reaches the anchor; the bubbles play out and the win screen shows.</summary>
+        public static void ReachAnchor(GameFixture fixture)
+        {
+            fixture.Thread.Run(() => LevelData.Player.Position = LevelData.Anchor.Position);
+            fixture.Thread.Frames(70);
+        }
+
+        /// <summary>The colour drawn at a design point in the last frame.</summary>
+        public static Color Pixel(GameFixture fixture, float x, float y)
+        {
+            Color[] pixel = new Color[1];
+            fixture.Thread.Run(() =>
+            {
+                Vector2 at = At(x, y);
+                fixture.Game.GraphicsDevice.GetBackBufferData(new Rectangle((int)at.X, (int)at.Y, 1, 1), pixel, 0, 1);
+            });
+            return pixel[0];
+        }
+
+        /// <summary>The colour of a (flat placeholder) texture.</summary>
+        public static Color Art(GameFixture fixture, string name)
+        {
+            Color[] pixel = new Color[1];
+            fixture.Thread.Run(() => XUIHelper.LoadTexture("Texture/" + name).GetData(0, new Rectangle(0, 0, 1, 1), pixel, 0, 1));
+            return pixel[0];
+        }
+
+        public static T Get<T>(GameFixture fixture)
         {
             foreach (GameComponent component in fixture.Game.Components)
             {
@@ -56,7 +129,7 @@ namespace Tests
     }
 
     [Collection("Game")]
-    public class MenuTests
+    public class MenuTests : System.IDisposable
     {
         private readonly GameFixture fixture;
 
@@ -65,12 +138,18 @@ namespace Tests
             this.fixture = fixture;
         }
 
+        /// <summary>Leaves the game on its first scene for the tests that follow.</summary>
+        public void Dispose()
+        {
+            fixture.Thread.Run(() => SceneManager.SetScreen(SceneManager.GameScene.MainMenu));
+        }
+
         private MainMenu OnFirstPage()
         {
             MainMenu menu = null;
             fixture.Thread.Run(() =>
             {
-                menu = Finger.Get<MainMenu>(fixture, null);
+                menu = Finger.Get<MainMenu>(fixture);
                 SceneManager.SetScreen(SceneManager.GameScene.MainMenu);
                 Finger.SetField(menu, "menuState", MenuState.General);
                 MainMenu.boxMusic.CurrentState = XUICheckBox.State.NotEnabled;
