@@ -26,6 +26,14 @@ namespace Tests
             fixture.Thread.Frames(1);
         }
 
+        /// <summary>A press of the phone's Back key, seen for one frame.</summary>
+        public static void Back(GameFixture fixture)
+        {
+            fixture.Thread.Run(() => TouchScreen.Back(true));
+            fixture.Thread.Frames(1);
+            fixture.Thread.Run(() => TouchScreen.Back(false));
+        }
+
         /// <summary>Frames enough for a whole fade (10 frames to black, 10 back).</summary>
         public static void Fade(GameFixture fixture)
         {

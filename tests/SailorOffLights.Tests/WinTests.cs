@@ -198,6 +198,12 @@ namespace Tests
                 Assert.Equal(1, LevelData.EatNumber);
             });
 
+            // The Back key pauses, and on the pause menu resumes.
+            Finger.Back(fixture);
+            fixture.Thread.Run(() => Assert.Equal(GameState.Pause, GamePlay.GameState));
+            Finger.Back(fixture);
+            fixture.Thread.Run(() => Assert.Equal(GameState.Start, GamePlay.GameState));
+
             Finger.Tap(fixture, 1408, 90);
             Finger.Tap(fixture, 320, 1200); // Restart
             Finger.Fade(fixture);
