@@ -752,9 +752,9 @@ namespace SailorOffLights
 		{
 			if ( isStart ) {
 				switch ( lightState ) {
-					// The light going Down turns a horizontal walker vertical, and Up turns a
+					// The light going Enabled turns a horizontal walker vertical, and NotEnabled a
 					// vertical walker horizontal. The temp directions alternate on each turn.
-					// Starting from Up and Right, the first two Down flips give Up, then Down.
+					// Starting from Up and Right, the first two Enabled flips give Up, then Down.
 					case XUILibrary.XUICheckBox.State.Enabled:
 						if ( direction == Direction.Right || direction == Direction.Left ) {
 							direction = tempDirection1;
@@ -862,7 +862,7 @@ namespace SailorOffLights
 					}
 				}
 
-				// Dark borders only act while the light state is Down. They hurt on levels 24 and
+				// Dark borders only act while the light state is Enabled. They hurt on levels 24 and
 				// 30 and act as walls on level 25. The hurt sound plays once, because isStop is
 				// set right after it and the IsStop check skips the sound on later frames.
 				if ( LevelManager.boxLight.CurrentState == XUILibrary.XUICheckBox.State.Enabled ) {
