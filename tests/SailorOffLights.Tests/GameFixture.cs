@@ -52,6 +52,22 @@ namespace Tests
         }
     }
 
+    /// <summary>Tests that take the game to other scenes; each leaves it on its first scene for the tests that follow.</summary>
+    public abstract class SceneTests : IDisposable
+    {
+        protected readonly GameFixture fixture;
+
+        protected SceneTests(GameFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        public void Dispose()
+        {
+            fixture.Thread.Run(() => SceneManager.SetScreen(SceneManager.GameScene.MainMenu));
+        }
+    }
+
     [CollectionDefinition("Game")]
     public class GameCollection : ICollectionFixture<GameFixture>
     {

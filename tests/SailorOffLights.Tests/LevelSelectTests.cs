@@ -10,19 +10,11 @@ using Xunit;
 namespace Tests
 {
     [Collection("Game")]
-    public class LevelSelectTests : System.IDisposable
+    public class LevelSelectTests : SceneTests
     {
-        private readonly GameFixture fixture;
-
         public LevelSelectTests(GameFixture fixture)
+            : base(fixture)
         {
-            this.fixture = fixture;
-        }
-
-        /// <summary>Leaves the game on its first scene for the tests that follow.</summary>
-        public void Dispose()
-        {
-            fixture.Thread.Run(() => SceneManager.SetScreen(SceneManager.GameScene.MainMenu));
         }
 
         [Fact]

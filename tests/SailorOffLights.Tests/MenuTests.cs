@@ -137,19 +137,11 @@ namespace Tests
     }
 
     [Collection("Game")]
-    public class MenuTests : System.IDisposable
+    public class MenuTests : SceneTests
     {
-        private readonly GameFixture fixture;
-
         public MenuTests(GameFixture fixture)
+            : base(fixture)
         {
-            this.fixture = fixture;
-        }
-
-        /// <summary>Leaves the game on its first scene for the tests that follow.</summary>
-        public void Dispose()
-        {
-            fixture.Thread.Run(() => SceneManager.SetScreen(SceneManager.GameScene.MainMenu));
         }
 
         private MainMenu OnFirstPage()

@@ -6,19 +6,11 @@ using Xunit;
 namespace Tests
 {
     [Collection("Game")]
-    public class WinTests : System.IDisposable
+    public class WinTests : SceneTests
     {
-        private readonly GameFixture fixture;
-
         public WinTests(GameFixture fixture)
+            : base(fixture)
         {
-            this.fixture = fixture;
-        }
-
-        /// <summary>Leaves the game on its first scene for the tests that follow.</summary>
-        public void Dispose()
-        {
-            fixture.Thread.Run(() => SceneManager.SetScreen(SceneManager.GameScene.MainMenu));
         }
 
         private void AssertWinCoins(int count)
