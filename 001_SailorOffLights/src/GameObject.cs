@@ -26,10 +26,9 @@ namespace SailorOffLights
                 // coordinates, so reading Position and writing it back scales the value twice.
                 this.position = value * new Vector2(GameSettings.SCREEN_SCALE_X, GameSettings.SCREEN_SCALE_Y) +
                     new Vector2(0, GameMain.tempRange);
-                // The collide box scales the already scaled position a second time and does not
-                // keep any offsets that subclasses add to their own boxes.
-                this.collide = new Rectangle((int)(this.position.X * GameSettings.SCREEN_SCALE_X),
-                    (int)(this.position.Y * GameSettings.SCREEN_SCALE_Y), this.width, this.height);
+                // The collide box is rebuilt at the scaled position and does not keep any offsets
+                // that subclasses add to their own boxes.
+                this.collide = new Rectangle((int)this.position.X, (int)this.position.Y, this.width, this.height);
             }
         }
         public int Width
@@ -39,8 +38,7 @@ namespace SailorOffLights
             {
                 // Changing width rebuilds the collide box from the position, which drops any
                 // custom box a subclass set.
-                this.width = value; this.collide = new Rectangle((int)(this.position.X * GameSettings.SCREEN_SCALE_X),
-                    (int)(this.position.Y * GameSettings.SCREEN_SCALE_Y), this.width, this.height);
+                this.width = value; this.collide = new Rectangle((int)this.position.X, (int)this.position.Y, this.width, this.height);
             }
         }
         public int Height
@@ -48,8 +46,7 @@ namespace SailorOffLights
             get { return this.height; }
             set
             {
-                this.height = value; this.collide = new Rectangle((int)(this.position.X * GameSettings.SCREEN_SCALE_X),
-                    (int)(this.position.Y * GameSettings.SCREEN_SCALE_Y), this.width, this.height);
+                this.height = value; this.collide = new Rectangle((int)this.position.X, (int)this.position.Y, this.width, this.height);
             }
         }
         public Rectangle Collide

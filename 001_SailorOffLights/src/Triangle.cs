@@ -121,6 +121,10 @@ namespace SailorOffLights
                 {
                     return false;
                 }
+                if (num + num2 > 1)
+                {
+                    return false;
+                }
             }
             else
             {

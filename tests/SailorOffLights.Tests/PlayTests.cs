@@ -341,6 +341,29 @@ namespace Tests
             fixture.Thread.Run(() => Assert.Equal(StateAnimation.Walk, LevelData.Player.StateAnimation));
         }
 
+        [Fact]
+        public void AnObjectsCollideBoxSitsWhereItIsDrawn()
+        {
+            StartLevel(fixture, 1);
+            fixture.Thread.Run(() =>
+            {
+                // The level data places the coins through Position; a fixed object sets its Width when made.
+                foreach (GameObject placed in new GameObject[] { LevelData.Money[0], new FixedObject(new Vector2(700, 900)) })
+                {
+                    Assert.Equal(new Point((int)placed.Position.X, (int)placed.Position.Y), placed.Collide.Location);
+                }
+            });
+        }
+
+        [Fact]
+        public void ATriangleHoldsOnlyThePointsWithinItsThreeEdges()
+        {
+            // Its second edge is upright, its third lies flat; the points beyond x + y = 100 are outside it.
+            Triangle corner = new Triangle(new[] { new Vector2(0, 0), new Vector2(0, 100), new Vector2(100, 0) });
+            Assert.False(Triangle.BoundingTriangles(corner.TrianglePoints, new Triangle(new[] { new Vector2(80, 80), new Vector2(90, 80), new Vector2(80, 90) }).TrianglePoints));
+            Assert.True(Triangle.BoundingTriangles(corner.TrianglePoints, new Triangle(new[] { new Vector2(20, 20), new Vector2(200, 20), new Vector2(20, 200) }).TrianglePoints));
+        }
+
         // ---- job 8: tapping the sailor ----
 
         [Fact]
