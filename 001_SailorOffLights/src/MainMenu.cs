@@ -131,7 +131,7 @@ namespace SailorOffLights
 			// Reset
 			Texture2D t2dPanel = XUIHelper.LoadTexture ("Texture/Menu/resetPanel");
 			// The panel is centred on both axes and gets only half of tempRange added.
-			resetPanel = new XUIPanel (t2dPanel, new Vector2 ((GameSettings.ScreenWidth / 2 - t2dPanel.Width) * GameSettings.SCREEN_SCALE_X, (GameSettings.ScreenHeight / 2 - t2dPanel.Height / 2) * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange / 2)){
+			resetPanel = new XUIPanel (t2dPanel, new Vector2 ((GameSettings.ScreenWidth / 2 - t2dPanel.Width) * GameSettings.SCREEN_SCALE_X, (GameSettings.ScreenHeight / 2 - t2dPanel.Height) * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange / 2)){
 				ScaleX = GameSettings.SCREEN_SCALE_X * 2,
 				ScaleY = GameSettings.SCREEN_SCALE_Y * 2,
 				Visible = false

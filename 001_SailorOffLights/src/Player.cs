@@ -706,9 +706,9 @@ namespace SailorOffLights
 					}
 				}
 			} else {
-				// The stuck timer decays toward 0 while the player is not colliding, and it is
-				// clamped at 0 so it never goes negative.
-				if ( stateAnimation != StateAnimation.Angry || stateAnimation != StateAnimation.Happy || stateAnimation != StateAnimation.Cool ) {
+				// The stuck timer decays toward 0 while the player is neither colliding nor in a
+				// mood state, and it is clamped at 0 so it never goes negative.
+				if ( stateAnimation != StateAnimation.Angry && stateAnimation != StateAnimation.Happy && stateAnimation != StateAnimation.Cool ) {
 					if ( stuckTimer > 0 ) {
 						stuckTimer -= gameTime.ElapsedGameTime.Milliseconds;
 					}

@@ -17,8 +17,8 @@ namespace SailorOffLights
         public Vector2 TargetPoint
         {
             get { return this.targetPoint; }
-            // Unlike the constructor, this setter leaves out the vertical offset.
-            set { this.targetPoint = value * new Vector2(GameSettings.SCREEN_SCALE_X, GameSettings.SCREEN_SCALE_Y); }
+            // Scaled and offset as in the constructor.
+            set { this.targetPoint = value * new Vector2(GameSettings.SCREEN_SCALE_X, GameSettings.SCREEN_SCALE_Y) + new Vector2(0, GameMain.tempRange); }
         }
         #endregion
 

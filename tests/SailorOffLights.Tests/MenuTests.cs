@@ -209,8 +209,9 @@ namespace Tests
             XUIPanel panel = null;
             fixture.Thread.Run(() => panel = (XUIPanel)Finger.Field(menu, "resetPanel"));
 
-            // The panel sits at design (318, 824) with half the margin; Sure, Cancel and Close are inside it.
-            void TapInPanel(float x, float y) => Finger.Tap(fixture, 318 + x, 824 + y, 0.5f);
+            // The panel, drawn at twice its 450x400 size, is centred at design (318, 624) with half the margin;
+            // Sure, Cancel and Close are inside it.
+            void TapInPanel(float x, float y) => Finger.Tap(fixture, 318 + x, 624 + y, 0.5f);
             foreach (Vector2 hide in new[] { new Vector2(660, 630), new Vector2(810, 146) }) // Cancel, Close
             {
                 Finger.Tap(fixture, 768, 1700); // Reset
