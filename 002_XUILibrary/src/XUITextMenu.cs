@@ -48,7 +48,8 @@ namespace XUILibrary
 		public string Text
 		{
 			get { return text; }
-			set { text = value; }
+			// The touch area is rebuilt for the new text, as the Position setter builds it.
+			set { text = value; Position = position; }
 		}
 		/// <summary>
 		/// Select color

@@ -57,9 +57,8 @@ namespace XUILibrary
             set
             {
                 position = value;
-                // Moving the bar re-centres the knob on it. The knob's placement from CurrentValue
-                // is not recomputed here.
-                btn.Position = value + new Vector2(texture.Width / 2 - btn.Width / 2, texture.Height / 2 - btn.Height / 2);
+                // Moving the bar takes the knob along, at the place CurrentValue gives it.
+                btn.Position = value + new Vector2((texture.Width - btn.Width) * (currentValue / 100), texture.Height / 2 - btn.Height / 2);
             }
         }
 
@@ -74,7 +73,7 @@ namespace XUILibrary
                     destinationRectangle.X = (int)value;
                 }
 
-                btn.Position = position + new Vector2(texture.Width / 2 - btn.Width / 2, texture.Height / 2 - btn.Height / 2);
+                btn.Position = position + new Vector2((texture.Width - btn.Width) * (currentValue / 100), texture.Height / 2 - btn.Height / 2);
             }
         }
 
@@ -89,7 +88,7 @@ namespace XUILibrary
                     destinationRectangle.Y = (int)value;
                 }
 
-                btn.Position = position + new Vector2(texture.Width / 2 - btn.Width / 2, texture.Height / 2 - btn.Height / 2);
+                btn.Position = position + new Vector2((texture.Width - btn.Width) * (currentValue / 100), texture.Height / 2 - btn.Height / 2);
             }
         }
 
