@@ -185,5 +185,19 @@ namespace Tests
                 MouseButton(false, 10, 10, button);
             }
         }
+
+        [Fact]
+        public void AWheelTurnIsSeenAfterAClickCheckInTheSameFrame()
+        {
+            // The wheel's running total as SDL's wheel events leave it, turned up one notch.
+            FieldInfo scrollY = typeof(Mouse).GetField("ScrollY", BindingFlags.NonPublic | BindingFlags.Static);
+            Run(() => scrollY.SetValue(null, (int)scrollY.GetValue(null) + 120));
+            Frames(1);
+            Run(() =>
+            {
+                MouseManager.IsMouseLeftClick();
+                Assert.True(MouseManager.IsMouseScrollWheelUpward());
+            });
+        }
     }
 }
