@@ -240,12 +240,11 @@ namespace XUILibrary
             set 
             { 
                 // Only the X component is used, so both axes always get the same factor.
+                // The rectangle's size at the old scale is brought to the new one, so scales do not
+                // compound. A width of 100 set to 1.25 becomes 125, and a later 0.75 gives 75.
+                destinationRectangle.Width = (int)Math.Round(destinationRectangle.Width / scaleX * value.X);
+                destinationRectangle.Height = (int)Math.Round(destinationRectangle.Height / scaleY * value.X);
                 scaleX = scaleY = value.X;
-
-                // The current rectangle size is multiplied, not a stored base size. A width of 100
-                // set to 1.25 becomes 125, and a later 0.75 gives 93.
-                destinationRectangle.Width = (int)(destinationRectangle.Width * scaleX);
-                destinationRectangle.Height = (int)(destinationRectangle.Height * scaleY);
             }
         }
         public virtual float ScaleX
@@ -253,10 +252,9 @@ namespace XUILibrary
             get { return scaleX; }
             set 
             { 
+                // Brings the width from the old scale to the new one, the same way Scale does.
+                destinationRectangle.Width = (int)Math.Round(destinationRectangle.Width / scaleX * value);
                 scaleX = value;
-                // Multiplies the current width, the same way Scale does, so repeated sets
-                // compound.
-                destinationRectangle.Width = (int)(destinationRectangle.Width * value);
             }
         }
         public virtual float ScaleY
@@ -264,8 +262,8 @@ namespace XUILibrary
             get { return scaleY; }
             set 
             { 
+                destinationRectangle.Height = (int)Math.Round(destinationRectangle.Height / scaleY * value);
                 scaleY = value;
-                destinationRectangle.Height = (int)(destinationRectangle.Height * value);
             }
         }
   

@@ -121,12 +121,13 @@ namespace XUILibrary
                             isClick = true;
                         }
                         // Touch fires on release only after a press began over this button, and
-                        // only if the release is still over it; only the first touch point is
-                        // checked.
-                        if (TouchManager.IsTouchOver(this) && isClick && TouchManager.TouchCollection[0].State == Microsoft.Xna.Framework.Input.Touch.TouchLocationState.Released)
+                        // only if the release is still over it; a release anywhere disarms it.
+                        // Only the first touch point is checked.
+                        if (isClick && TouchManager.TouchCollection[0].State == Microsoft.Xna.Framework.Input.Touch.TouchLocationState.Released)
                         {
                             isClick = false;
-                            onClick.Invoke(this, null);
+                            if (TouchManager.IsTouchOver(this))
+                                onClick.Invoke(this, null);
                         }
                     }
                 }

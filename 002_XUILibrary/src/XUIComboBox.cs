@@ -51,9 +51,10 @@ namespace XUILibrary
         {
             get
             {
-                if (font != null && listText.Count > 0)
+                if (font != null)
                 {
-                    return font.MeasureString(listText[0]).Y;
+                    // With no item to measure, a line of the font is as high.
+                    return listText.Count > 0 ? font.MeasureString(listText[0]).Y : font.LineSpacing;
                 }
                 else
                 {
@@ -92,8 +93,7 @@ namespace XUILibrary
             get { return scaleX; }
             set
             {
-                scaleX = value;
-                destinationRectangle.Width = (int)(destinationRectangle.Width * scaleX);
+                base.ScaleX = value;
                 btnDown.ScaleX = value;
                 UpdateArea();
             }
@@ -106,8 +106,7 @@ namespace XUILibrary
             get { return scaleY; }
             set
             {
-                scaleY = value;
-                destinationRectangle.Height = (int)(destinationRectangle.Height * scaleY);
+                base.ScaleY = value;
                 btnDown.ScaleY = value;
                 UpdateArea();
             }
@@ -290,9 +289,10 @@ namespace XUILibrary
                 // before the open state is toggled below.
                 if (isShowSelectedItem)
                 {
-                    // Keeps the list width matched to the destination rectangle every frame.
+                    // Keeps the list width matched to the destination rectangle, already scaled,
+                    // every frame.
                     if (!destinationRectangle.IsEmpty)
-                        area.Width = (int)(destinationRectangle.Width * scaleX);
+                        area.Width = destinationRectangle.Width;
 
                     if (XUIManager.InputMode == InputMode.Touch)
                     {
@@ -344,7 +344,7 @@ namespace XUILibrary
             if (destinationRectangle.IsEmpty)
                 textArea = new Rectangle((int)position.X, (int)position.Y, (int)(texture.Width * scaleX), (int)(texture.Height * scaleY));
             else
-                textArea = new Rectangle(destinationRectangle.X, destinationRectangle.Y, (int)(destinationRectangle.Width * scaleX), (int)(destinationRectangle.Height * scaleY));
+                textArea = destinationRectangle;
 
             padding = textArea.Width * 0.1f;
             float width = font.MeasureString(selectedItem).X;
@@ -428,16 +428,15 @@ namespace XUILibrary
         /// <summary>
         /// The list opens directly below the background. Its height is 20 plus the truncated
         /// character height per item, all times scaleY. Example: 3 items with characters 24.6 high
-        /// at scale 1 give 20 + 3 × 24 = 92, and 92 / 24.6 gives 3 visible rows. This needs at
-        /// least one item because CharacterHeight throws on an empty list, and the scale setters
-        /// call it too.
+        /// at scale 1 give 20 + 3 × 24 = 92, and 92 / 24.6 gives 3 visible rows. An empty list
+        /// is 20 high.
         /// </summary>
         void UpdateArea()
         {
             area = new Rectangle((int)position.X, (int)(position.Y + texture.Height * scaleY),
                     (int)(texture.Width * scaleX), (int)((20 + listText.Count * (int)CharacterHeight) * scaleY));
             if (!destinationRectangle.IsEmpty)
-                area.Width = (int)(destinationRectangle.Width * scaleX);
+                area.Width = destinationRectangle.Width;
 
             showedItemCount = (int)(area.Height / (CharacterHeight * scaleY));
             listItemBounds.Clear();
@@ -452,7 +451,7 @@ namespace XUILibrary
         {
             listText.Remove(name);
             count = listText.Count;
-            GetlistTextItemBound(listText);
+            UpdateArea();
         }
 
         void GetlistTextItemBound(List<string> listText)

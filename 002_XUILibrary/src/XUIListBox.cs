@@ -310,6 +310,12 @@ namespace XUILibrary
             count = listText.Count;
             listItemBounds.Clear();
             GetlistTextItemBound(listText);
+            // A selection past the last row left moves onto it, as Draw marks the selected row.
+            if (selectedIndex >= count)
+            {
+                selectedIndex = Math.Max(count - 1, 0);
+                selectedItem = count > 0 ? listText[index + selectedIndex] : "";
+            }
         }
 
         /// <summary>

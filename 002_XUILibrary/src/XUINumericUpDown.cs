@@ -48,10 +48,10 @@ namespace XUILibrary
             get { return currentValue; }
             set
             { 
-                // Not clamped to MinValue or MaxValue; only the buttons clamp. The text is
-                // refitted on every set.
+                // Not clamped to MinValue or MaxValue; only the buttons clamp. The current style's
+                // layout is redone on every set.
                 currentValue = value;
-                FitTextSize();
+                Style = style;
             }
         }
 
@@ -70,8 +70,8 @@ namespace XUILibrary
             set
             {
                 maxValue = value;
-                textPoint = new Vector2(font.MeasureString(currentValue.ToString() + " / " + maxValue.ToString()).X, 0);
-                textPosition = new Vector2(position.X + btnSub.Width + offset.X, position.Y + (btnSub.Height - font.MeasureString(currentValue.ToString() + " / " + maxValue.ToString()).Y) + offset.Y);
+                // Style2 shows "value / max", so its add button moves with the text's width.
+                Style = style;
             }
         }
 
@@ -118,8 +118,8 @@ namespace XUILibrary
         }
 
         /// <summary>
-        /// Hides the base Position so the buttons and text move with the control. A write through
-        /// the base type moves only the frame.
+        /// Hides the base Position so the buttons and text move with the control, laid out in its
+        /// style. A write through the base type moves only the frame.
         /// </summary>
         public new Vector2 Position
         {
@@ -127,10 +127,7 @@ namespace XUILibrary
             set
             {
                 position = value;
-                textPoint = new Vector2(font.MeasureString(currentValue.ToString() + " / " + maxValue.ToString()).X, 0);
-                btnAdd.Position = new Vector2(position.X + textPoint.X + btnSub.Width + offset.X * 2, position.Y + offset.Y);
-                textPosition = new Vector2(position.X + btnSub.Width + offset.X, position.Y + (btnSub.Height - font.MeasureString(currentValue.ToString() + " / " + maxValue.ToString()).Y) + offset.Y);
-                btnSub.Position = position;
+                Style = style;
             }
         }
 
@@ -146,8 +143,11 @@ namespace XUILibrary
                         FitTextSize();
                         break;
                     case NumericUpDownStyle.Style2:
+                        // The sub button at Position, the "value / max" text after it, then the add button.
+                        textPoint = new Vector2(font.MeasureString(currentValue.ToString() + " / " + maxValue.ToString()).X, 0);
                         btnAdd.Position = new Vector2(position.X + textPoint.X + btnSub.Width + offset.X * 2, position.Y + offset.Y);
                         textPosition = new Vector2(position.X + btnSub.Width + offset.X, position.Y + (btnSub.Height - font.MeasureString(currentValue.ToString() + " / " + maxValue.ToString()).Y) + offset.Y);
+                        btnSub.Position = position;
                         break;
                 }
             }
@@ -305,10 +305,11 @@ namespace XUILibrary
             float stringHeight = font.MeasureString(currentValue.ToString()).Y;
 
             // Shrinks the text in 0.01 steps until it fits the area with padding on every side.
-            // Padding is always 10% of the area width, and it is applied to the height as well.
-            // Example: an area 200 wide gives padding 20, so the text may be at most 160 wide. A
-            // string 200 wide then ends near scale 0.80.
-            while (stringWidth * textScale + 2 * padding > area.Width || stringHeight * textScale + 2 * padding > area.Height)
+            // Padding is always 10% of the area width, and it is applied to the height as well
+            // where the area is tall enough for it. Example: an area 200 wide gives padding 20, so
+            // the text may be at most 160 wide. A string 200 wide then ends near scale 0.80.
+            float paddingY = 2 * padding < area.Height ? padding : 0;
+            while (stringWidth * textScale + 2 * padding > area.Width || stringHeight * textScale + 2 * paddingY > area.Height)
             {
                 textScale -= 0.01f;
             }
@@ -397,7 +398,7 @@ namespace XUILibrary
                         {
                             // A press on the text or on either button starts a drag. dragX and
                             // dragY keep the grabbed point under the finger.
-                            if (TouchManager.IsTouchOver(font, currentValue.ToString() + " / " + maxValue.ToString(), position) ||
+                            if (TouchManager.IsTouchOver(font, currentValue.ToString() + " / " + maxValue.ToString(), textPosition) ||
                                 TouchManager.IsTouchOver(btnAdd) ||
                                 TouchManager.IsTouchOver(btnSub))
                             {
@@ -411,11 +412,9 @@ namespace XUILibrary
                             {
                                 if (isDragging)
                                 {
-                                    // Position and both buttons are moved together here. The add
-                                    // button keeps its Style2 place to the right of the text.
-                                    position = new Vector2(TouchManager.TouchCollection[0].Position.X - dragX, TouchManager.TouchCollection[0].Position.Y - dragY);
-                                    btnAdd.Position = new Vector2(TouchManager.TouchCollection[0].Position.X - dragX + textPoint.X + btnSub.Width + offset.X * 2, TouchManager.TouchCollection[0].Position.Y - dragY + offset.Y);
-                                    btnSub.Position = new Vector2(TouchManager.TouchCollection[0].Position.X - dragX, TouchManager.TouchCollection[0].Position.Y - dragY);
+                                    // Position, both buttons and the value text are moved together
+                                    // here, laid out in the control's style.
+                                    Position = new Vector2(TouchManager.TouchCollection[0].Position.X - dragX, TouchManager.TouchCollection[0].Position.Y - dragY);
                                 }
                             }
                 }

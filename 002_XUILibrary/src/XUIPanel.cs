@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using Microsoft.Xna.Framework;
@@ -67,12 +68,12 @@ namespace XUILibrary
                 Vector2 move = value - position;
                 position = value;
                 // Each child is moved by the change in the panel position, and its clip is
-                // recomputed against the panel's right and bottom edges.
+                // recomputed against the panel's right and bottom edges, at most its own size.
                 foreach (XUIBase uiTemp in uiList)
                 {
                     uiTemp.Position += move;
-                    uiTemp.SourceRectangle = new Rectangle(0, 0, (int)position.X + panelWidth - (int)uiTemp.Position.X
-                        , (int)position.Y + panelHeight - (int)uiTemp.Position.Y);
+                    uiTemp.SourceRectangle = new Rectangle(0, 0, Math.Min(uiTemp.Width, (int)position.X + panelWidth - (int)uiTemp.Position.X)
+                        , Math.Min(uiTemp.Height, (int)position.Y + panelHeight - (int)uiTemp.Position.Y));
                 }
             }
         }
@@ -239,15 +240,16 @@ namespace XUILibrary
         {
             // The child's position is taken as relative to the panel and becomes absolute by
             // adding the panel position. The order matters, because the clipping test below reads
-            // the shifted position.
+            // the shifted position: a child is clipped when it reaches past the panel's right or
+            // bottom edge.
             uiList.Add(ui);
             ui.Position += position;
-            if (panelWidth * scaleX > ui.Width * scaleX &&
-                panelHeight * scaleY > ui.Height * scaleY)
+            if (position.X + panelWidth * scaleX > ui.X + ui.Width * scaleX &&
+                position.Y + panelHeight * scaleY > ui.Y + ui.Height * scaleY)
                 uiList[uiList.Count - 1].SourceRectangle = new Rectangle(0, 0, ui.Width, ui.Height);
             else
-                uiList[uiList.Count - 1].SourceRectangle = new Rectangle(0, 0, (int)(position.X + panelWidth - ui.X)
-                    , (int)(position.Y + panelHeight - ui.Y));
+                uiList[uiList.Count - 1].SourceRectangle = new Rectangle(0, 0, Math.Min(ui.Width, (int)(position.X + panelWidth - ui.X))
+                    , Math.Min(ui.Height, (int)(position.Y + panelHeight - ui.Y)));
             // This placeholder keeps uiDragList the same length as uiList. Its value is
             // overwritten with the pointer-to-child offset when a drag starts.
             uiDragList.Add(ui.Position);

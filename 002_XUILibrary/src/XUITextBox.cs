@@ -157,15 +157,17 @@ namespace XUILibrary
         /// <summary>
         /// Shrinks textScale in steps of 0.01 until the measured text plus padding on both sides
         /// fits the area. Example: an area 200 wide gives padding 10, so text 250 wide at scale 1
-        /// stops near 0.72, since 250 × 0.72 + 20 = 200. The scale only goes down here, so a
-        /// shorter text keeps the smaller scale until Scale is set again.
+        /// stops near 0.72, since 250 × 0.72 + 20 = 200. The padding is kept above and below only
+        /// where the area is tall enough for it. The scale only goes down here, so a shorter text
+        /// keeps the smaller scale until Scale is set again.
         /// </summary>
         void FitMessage(SpriteFont font)
         {
             float width = font.MeasureString(text).X;
             float height = font.MeasureString(text).Y;
+            int paddingY = 2 * padding < area.Height ? padding : 0;
 
-            while (width * textScale.X + 2 * padding > area.Width || height * textScale.Y + (2 * padding) > area.Height)
+            while (width * textScale.X + 2 * padding > area.Width || height * textScale.Y + (2 * paddingY) > area.Height)
             {
                 textScale -= new Vector2(0.01f);
             }
@@ -192,10 +194,14 @@ namespace XUILibrary
                 {
                     inputText = inputText.Substring(0, limitNumber);
                 }
-                text = inputText;
-                area = new Rectangle((int)position.X, (int)position.Y, (int)(texture.Width * scaleX), (int)(texture.Height * scaleY));
-                padding = (int)(area.Width * 0.05);
-                FitMessage(font);
+                // The keyboard calls back on a thread of its own, so Draw waits for the new text to fit.
+                lock (this)
+                {
+                    text = inputText;
+                    area = new Rectangle((int)position.X, (int)position.Y, (int)(texture.Width * scaleX), (int)(texture.Height * scaleY));
+                    padding = (int)(area.Width * 0.05);
+                    FitMessage(font);
+                }
             }
         }
 
@@ -232,10 +238,13 @@ namespace XUILibrary
         {
             if (visible)
             {
-                // Area and text position are kept in design coordinates and scaled to the screen
-                // by SCREEN_RATIO only when drawn.
-                spriteBatch.Draw(texture, new Rectangle((int)(area.X * XUIManager.SCREEN_RATIO.X), (int)(area.Y * XUIManager.SCREEN_RATIO.Y), (int)(area.Width * XUIManager.SCREEN_RATIO.X), (int)(area.Height * XUIManager.SCREEN_RATIO.Y)), sourceRectangle, color, MathHelper.ToRadians(angle), Vector2.Zero, spriteEffects, layerDepth);
-                spriteBatch.DrawString(font, text, textPosition * XUIManager.SCREEN_RATIO, textColor, MathHelper.ToRadians(angle), Vector2.Zero, textScale, spriteEffects, layerDepth);
+                lock (this)
+                {
+                    // Area and text position are kept in design coordinates and scaled to the screen
+                    // by SCREEN_RATIO only when drawn.
+                    spriteBatch.Draw(texture, new Rectangle((int)(area.X * XUIManager.SCREEN_RATIO.X), (int)(area.Y * XUIManager.SCREEN_RATIO.Y), (int)(area.Width * XUIManager.SCREEN_RATIO.X), (int)(area.Height * XUIManager.SCREEN_RATIO.Y)), sourceRectangle, color, MathHelper.ToRadians(angle), Vector2.Zero, spriteEffects, layerDepth);
+                    spriteBatch.DrawString(font, text, textPosition * XUIManager.SCREEN_RATIO, textColor, MathHelper.ToRadians(angle), Vector2.Zero, textScale, spriteEffects, layerDepth);
+                }
             }
         }
     }

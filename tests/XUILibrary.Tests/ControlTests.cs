@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Diagnostics;
+using System.Reflection;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using XUILibrary;
 using Xunit;
 using static Microsoft.Xna.Framework.Input.Touch.TouchLocationState;
@@ -30,6 +33,15 @@ namespace Tests
             Touch(Released, 90, 80);
             Assert.Equal(1, clicks);
             Assert.Equal(Color.Lime, Pixel(button.Draw, 90, 80));
+
+            // A press slid off and lifted elsewhere is no click, nor is a later one brought onto it.
+            Touch(Pressed, 90, 80);
+            Touch(Moved, 300, 400);
+            Touch(Released, 300, 400);
+            Touch(Pressed, 300, 400);
+            Touch(Moved, 90, 80);
+            Touch(Released, 90, 80);
+            Assert.Equal(1, clicks);
         }
 
         [Fact]
@@ -88,6 +100,11 @@ namespace Tests
             Assert.Equal(new Rectangle(0, 0, 50, 50), big.SourceRectangle);
             Assert.Equal(Color.Blue, Pixel(panel.Draw, 295, 195));
             Assert.Equal(Color.Black, Pixel(panel.Draw, 310, 160));
+
+            // Smaller than the panel, but placed across its right edge.
+            XUIButton edge = Make(() => new XUIButton(Flat(60, 40, Color.Blue), new Vector2(170, 10)));
+            Run(() => panel.AddUI(edge));
+            Assert.Equal(new Rectangle(0, 0, 30, 40), edge.SourceRectangle);
         }
 
         [Fact]
@@ -105,6 +122,7 @@ namespace Tests
 
             Run(() => panel.Position = new Vector2(150, 120));
             Assert.Equal(new Vector2(170, 150), child.Position);
+            Assert.Equal(new Rectangle(0, 0, 60, 40), child.SourceRectangle);
         }
 
         private XUIComboBox ComboBox()
@@ -171,6 +189,25 @@ namespace Tests
             Assert.Equal("Blue", combo.Text);
         }
 
+        [Fact]
+        public void ComboBoxScaledBeforeItsItemsAndTwiceKeepsItsListAsWideAsItself()
+        {
+            XUIComboBox combo = Make(() =>
+            {
+                XUIComboBox c = new XUIComboBox(Game, Flat(200, 50, Color.DimGray), Flat(40, 40, Color.Teal), Flat(200, 100, Color.LightGray), Font, new Vector2(20, 100));
+                c.DestinationRectangle = new Rectangle(20, 100, 200, 50);
+                c.ScaleX = 1.5f;
+                c.ScaleX = 1.5f;
+                c.AddItem("Red");
+                return c;
+            });
+            Assert.Equal(300, combo.DestinationRectangle.Width);
+
+            Tap(198, 125);
+            Assert.Equal(Color.LightGray, Pixel(combo.Draw, 200, 165));
+            Assert.Equal(Color.Black, Pixel(combo.Draw, 345, 165));
+        }
+
         private XUIListBox ListBox()
         {
             return Make(() =>
@@ -226,6 +263,13 @@ namespace Tests
             Run(() => list.RemoveItem("Three"));
             Tap(300, ListRow(2));
             Assert.Equal(0, list.SelectedIndex);
+
+            // The selected last row removed, the selection moves onto the row left and is drawn there.
+            Tap(300, ListRow(1));
+            Run(() => list.RemoveItem("One"));
+            Assert.NotEqual(Color.DarkSlateGray, Pixel(list.Draw, 450, ListRow(0)));
+            Assert.Equal(0, list.SelectedIndex);
+            Assert.Equal("Two", list.SelectedItem);
         }
 
         private XUINumericUpDown UpDown(NumericUpDownStyle style, int frame = 100)
@@ -301,6 +345,51 @@ namespace Tests
             XUINumericUpDown upDown = UpDown(NumericUpDownStyle.Style1, 20);
 
             Run(() => Assert.True(Font.MeasureString(upDown.Text).Y * upDown.TextScale + 2 * upDown.Padding <= upDown.TextArea.Height));
+
+            // A frame too flat for the padding above and below fits the text without it.
+            XUINumericUpDown wide = Make(() => new XUINumericUpDown(Flat(300, 40), Flat(40, 25), Flat(40, 25), Font));
+            Run(() => Assert.True(wide.TextScale > 0 && Font.MeasureString(wide.Text).Y * wide.TextScale <= wide.TextArea.Height));
+        }
+
+        [Theory]
+        [InlineData(NumericUpDownStyle.Style1)]
+        [InlineData(NumericUpDownStyle.Style2)]
+        public void NumericUpDownKeepsItsStylesLayoutAsItsValueMaxOrPlaceChangesOrItIsDragged(NumericUpDownStyle style)
+        {
+            XUINumericUpDown upDown = UpDown(style);
+            Vector2 sub = Make(() => upDown.SubButton.Position - upDown.Position);
+            Vector2 text = Make(() => upDown.TextPosition - upDown.Position);
+            void SameLayout() => Run(() =>
+            {
+                Assert.Equal(sub, upDown.SubButton.Position - upDown.Position);
+                Assert.Equal(text, upDown.TextPosition - upDown.Position);
+            });
+
+            Run(() =>
+            {
+                upDown.CurrentValue = 5;
+                upDown.MaxValue = 100;
+                upDown.Position = new Vector2(60, 300);
+            });
+            SameLayout();
+
+            Run(() => upDown.IsUseDrag = true);
+            Vector2 grab = Make(() => upDown.SubButton.Position) + new Vector2(5);
+            Touch(Pressed, grab.X, grab.Y);
+            Touch(Moved, grab.X + 30, grab.Y + 40);
+            Touch(Released, grab.X + 30, grab.Y + 40);
+            Assert.Equal(new Vector2(90, 340), upDown.Position);
+            SameLayout();
+
+            if (style == NumericUpDownStyle.Style2)
+            {
+                // The add button stays after the wider "value / max" text.
+                Run(() =>
+                {
+                    upDown.MaxValue = 100000;
+                    Assert.Equal(upDown.Position.X + Font.MeasureString(upDown.Text + " / 100000").X + upDown.SubButton.Width, upDown.AddButton.Position.X);
+                });
+            }
         }
 
         [Fact]
@@ -323,6 +412,18 @@ namespace Tests
                 Console.SetIn(keyboard);
             }
             Assert.Equal("hello", box.Text);
+        }
+
+        [Fact]
+        public void TextBoxFitsItsTextInABoxTooFlatForItsPadding()
+        {
+            Texture2D flat = Make(() => Flat(400, 30));
+            SpriteFont font = Make(() => Font);
+            Task<XUITextBox> made = Task.Run(() => new XUITextBox(flat, font) { Text = "hello" });
+            Assert.True(made.Wait(5000), "the text box is made");
+
+            Vector2 scale = (Vector2)typeof(XUITextBox).GetField("textScale", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(made.Result);
+            Assert.True(scale.Y > 0 && font.MeasureString("hello").Y * scale.Y <= 30);
         }
 
         [Fact]
@@ -380,6 +481,27 @@ namespace Tests
             Touch(Moved, 160, 110);
             Assert.Equal(new Vector2(150, 100), ui.Position);
             Touch(Released, 160, 110);
+        }
+
+        [Fact]
+        public void ADestinationRectangleTakesTheSizeOfTheScaleItHasNow()
+        {
+            XUIBase ui = Make(() => new XUIBase(Flat(100, 100)) { VisualEffect = VisualEffect.Extend, DestinationRectangle = new Rectangle(100, 100, 100, 80) });
+
+            Touch(Pressed, 110, 110);
+            Touch(Moved, 111, 111);
+            Touch(Moved, 112, 112);
+            Assert.Equal(new Point(125, 100), ui.DestinationRectangle.Size);
+            Touch(Released, 112, 112);
+            Assert.Equal(new Point(100, 80), ui.DestinationRectangle.Size);
+
+            Run(() =>
+            {
+                ui.ScaleX = 2;
+                ui.ScaleX = 2;
+                ui.ScaleY = 0.5f;
+            });
+            Assert.Equal(new Point(200, 40), ui.DestinationRectangle.Size);
         }
 
         [Theory]
