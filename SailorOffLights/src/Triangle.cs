@@ -30,11 +30,11 @@ namespace SailorOffLights
         {
             get 
             {
-                System.Collections.Generic.List<Vector2> v = new System.Collections.Generic.List<Vector2>();
-                v.Add(this.p1);
-                v.Add(this.p2);
-                v.Add(this.p3);
-                return v;
+                System.Collections.Generic.List<Vector2> points = new System.Collections.Generic.List<Vector2>();
+                points.Add(this.p1);
+                points.Add(this.p2);
+                points.Add(this.p3);
+                return points;
             }
         }
         #endregion
@@ -90,38 +90,39 @@ namespace SailorOffLights
         }
         private static bool _isPointInsideTriangle(System.Collections.Generic.List<Vector2> TrianglePoints, Vector2 p)
         {
-            // Writes p relative to the first corner as num times the third edge plus num2 times
-            // the second edge; it is inside when both are non-negative and their sum is at most 1.
-            Vector2 vector = p - TrianglePoints[0];
-            Vector2 vector2 = TrianglePoints[1] - TrianglePoints[0];
-            Vector2 vector3 = TrianglePoints[2] - TrianglePoints[0];
-            float num;
-            float num2 = 0;
-            // When the second edge is vertical, num is solved from the X values alone, because
-            // dividing by its X would fail.
-            if (vector2.X == 0)
+            // Writes p relative to the first corner as thirdWeight times the third edge plus
+            // secondWeight times the second edge; it is inside when both are non-negative and their
+            // sum is at most 1.
+            Vector2 toPoint = p - TrianglePoints[0];
+            Vector2 secondEdge = TrianglePoints[1] - TrianglePoints[0];
+            Vector2 thirdEdge = TrianglePoints[2] - TrianglePoints[0];
+            float thirdWeight;
+            float secondWeight = 0;
+            // When the second edge is vertical, thirdWeight is solved from the X values alone,
+            // because dividing by its X would fail.
+            if (secondEdge.X == 0)
             {
-                if (vector3.X == 0)
+                if (thirdEdge.X == 0)
                 {
                     return false;
                 }
-                num = vector.X / vector3.X;
-                if (num < 0 || num > 1)
+                thirdWeight = toPoint.X / thirdEdge.X;
+                if (thirdWeight < 0 || thirdWeight > 1)
                 {
                     return false;
                 }
                 // Degenerate triangles whose edges are parallel or of zero length always count as
                 // not containing the point.
-                if (vector2.Y == 0)
+                if (secondEdge.Y == 0)
                 {
                     return false;
                 }
-                num2 = (vector.Y - vector3.Y * num) / vector2.Y;
-                if (num2 < 0)
+                secondWeight = (toPoint.Y - thirdEdge.Y * thirdWeight) / secondEdge.Y;
+                if (secondWeight < 0)
                 {
                     return false;
                 }
-                if (num + num2 > 1)
+                if (thirdWeight + secondWeight > 1)
                 {
                     return false;
                 }
@@ -129,22 +130,22 @@ namespace SailorOffLights
             else
             {
                 // This is the cross product of the two edges; zero means the triangle is flat.
-                float num3 = vector3.Y * vector2.X - vector3.X * vector2.Y;
-                if (num3 == 0)
+                float cross = thirdEdge.Y * secondEdge.X - thirdEdge.X * secondEdge.Y;
+                if (cross == 0)
                 {
                     return false;
                 }
-                num = (vector.Y * vector2.X - vector.X * vector2.Y) / num3;
-                if (num < 0 || num > 1)
+                thirdWeight = (toPoint.Y * secondEdge.X - toPoint.X * secondEdge.Y) / cross;
+                if (thirdWeight < 0 || thirdWeight > 1)
                 {
                     return false;
                 }
-                num2 = (vector.X - vector3.X * num) / vector2.X;
-                if (num2 < 0)
+                secondWeight = (toPoint.X - thirdEdge.X * thirdWeight) / secondEdge.X;
+                if (secondWeight < 0)
                 {
                     return false;
                 }
-                if (num + num2 > 1)
+                if (thirdWeight + secondWeight > 1)
                 {
                     return false;
                 }
