@@ -27,7 +27,7 @@ namespace SailorOffLights
 
 		Vector2 position;
 		Rectangle collider;
-		Rectangle collider2;
+		Rectangle wallCollider;
 
 		Direction direction;
 
@@ -48,8 +48,8 @@ namespace SailorOffLights
 		StateAnimation stateAnimation;
 
 
-		Direction tempDirection1;
-		Direction tempDirection2;
+		Direction nextVerticalDirection;
+		Direction nextHorizontalDirection;
 
 
 		public Rectangle Collider {
@@ -58,7 +58,7 @@ namespace SailorOffLights
 
 		/// <summary>
 		/// Setting the position rebuilds both colliders. collider is the lower 160 units, used for
-		/// dark borders; collider2 is taller, starting 10 units below the top, and is used for
+		/// dark borders; wallCollider is taller, starting 10 units below the top, and is used for
 		/// walls. X and Y repeat the same offsets, so all three setters must be kept in sync.
 		/// </summary>
 		public Vector2 Position {
@@ -67,7 +67,7 @@ namespace SailorOffLights
 				this.position = value;
 				this.collider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                              ( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
-				this.collider2 = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
+				this.wallCollider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                               ( int )( this.position.Y + 10 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 200 * GameSettings.SCREEN_SCALE_Y ) );
 			}
 		}
@@ -78,7 +78,7 @@ namespace SailorOffLights
 				this.position.X = value;
 				this.collider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                              ( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
-				this.collider2 = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
+				this.wallCollider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                               ( int )( this.position.Y + 10 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 200 * GameSettings.SCREEN_SCALE_Y ) );
 			}
 		}
@@ -89,7 +89,7 @@ namespace SailorOffLights
 				this.position.Y = value;
 				this.collider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                              ( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
-				this.collider2 = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
+				this.wallCollider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                               ( int )( this.position.Y + 10 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 200 * GameSettings.SCREEN_SCALE_Y ) );
 			}
 		}
@@ -506,8 +506,8 @@ namespace SailorOffLights
 
 
 			speed = 30f / 90f;
-			tempDirection1 = Direction.Up;
-			tempDirection2 = Direction.Right;
+			nextVerticalDirection = Direction.Up;
+			nextHorizontalDirection = Direction.Right;
 			isStart = false;
 			stateAnimation = StateAnimation.Idle;
 			trianglePoint = new Vector2[3];
@@ -542,14 +542,14 @@ namespace SailorOffLights
 			if ( stateAnimation != StateAnimation.Slip && stateAnimation != StateAnimation.Dizzy ) {
 				this.collider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                              ( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
-				this.collider2 = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
+				this.wallCollider = new Rectangle( ( int )( this.position.X + 12 * GameSettings.SCREEN_SCALE_X ),
 				                               ( int )( this.position.Y + 10 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 200 * GameSettings.SCREEN_SCALE_Y ) );
                 
 				// Outside level 14, walking down stretches the upper collider to 220 tall so that
 				// it reaches the sprite's bottom edge.
 				if ( GameData.CurrentLevel != 14 ) {
 					if ( direction == Direction.Down ) {
-						this.collider2.Height = ( int )( 220 * GameSettings.SCREEN_SCALE_Y );
+						this.wallCollider.Height = ( int )( 220 * GameSettings.SCREEN_SCALE_Y );
 					}
 				}
 			} else {
@@ -557,25 +557,25 @@ namespace SailorOffLights
 					case Direction.Up:
 						this.collider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 					                              ( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
-						this.collider2 = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
+						this.wallCollider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 							( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
 						break;
 					case Direction.Down:
 						this.collider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 					                              ( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
-						this.collider2 = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
+						this.wallCollider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 							( int )( this.position.Y + 50 * GameSettings.SCREEN_SCALE_Y ), ( int )( 130 * GameSettings.SCREEN_SCALE_X ), ( int )( 160 * GameSettings.SCREEN_SCALE_Y ) );
 						break;
 					case Direction.Left:
 						this.collider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 					                              ( int )( this.position.Y + 100 * GameSettings.SCREEN_SCALE_Y ), ( int )( 160 * GameSettings.SCREEN_SCALE_X ), ( int )( 110 * GameSettings.SCREEN_SCALE_Y ) );
-						this.collider2 = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
+						this.wallCollider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 							( int )( this.position.Y + 100 * GameSettings.SCREEN_SCALE_Y ), ( int )( 160 * GameSettings.SCREEN_SCALE_X ), ( int )( 110 * GameSettings.SCREEN_SCALE_Y ) );
 						break;
 					case Direction.Right:
 						this.collider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 					                              ( int )( this.position.Y + 100 * GameSettings.SCREEN_SCALE_Y ), ( int )( 160 * GameSettings.SCREEN_SCALE_X ), ( int )( 110 * GameSettings.SCREEN_SCALE_Y ) );
-						this.collider2 = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
+						this.wallCollider = new Rectangle( ( int )( this.position.X - 40 * GameSettings.SCREEN_SCALE_X ),
 							( int )( this.position.Y + 100 * GameSettings.SCREEN_SCALE_Y ), ( int )( 160 * GameSettings.SCREEN_SCALE_X ), ( int )( 110 * GameSettings.SCREEN_SCALE_Y ) );
 						break;
 				}
@@ -753,25 +753,25 @@ namespace SailorOffLights
 			if ( isStart ) {
 				switch ( lightState ) {
 					// The light going Enabled turns a horizontal walker vertical, and NotEnabled a
-					// vertical walker horizontal. The temp directions alternate on each turn.
+					// vertical walker horizontal. The next directions alternate on each turn.
 					// Starting from Up and Right, the first two Enabled flips give Up, then Down.
 					case XUILibrary.XUICheckBox.State.Enabled:
 						if ( direction == Direction.Right || direction == Direction.Left ) {
-							direction = tempDirection1;
-							if ( tempDirection1 == Direction.Up ) {
-								tempDirection1 = Direction.Down;
-							} else if ( tempDirection1 == Direction.Down ) {
-								tempDirection1 = Direction.Up;
+							direction = nextVerticalDirection;
+							if ( nextVerticalDirection == Direction.Up ) {
+								nextVerticalDirection = Direction.Down;
+							} else if ( nextVerticalDirection == Direction.Down ) {
+								nextVerticalDirection = Direction.Up;
 							}
 						}
 						break;
 					case XUILibrary.XUICheckBox.State.NotEnabled:
 						if ( direction == Direction.Down || direction == Direction.Up ) {
-							direction = tempDirection2;
-							if ( tempDirection2 == Direction.Left ) {
-								tempDirection2 = Direction.Right;
-							} else if ( tempDirection2 == Direction.Right ) {
-								tempDirection2 = Direction.Left;
+							direction = nextHorizontalDirection;
+							if ( nextHorizontalDirection == Direction.Left ) {
+								nextHorizontalDirection = Direction.Right;
+							} else if ( nextHorizontalDirection == Direction.Right ) {
+								nextHorizontalDirection = Direction.Left;
 							}
 						}
 						break;
@@ -815,14 +815,14 @@ namespace SailorOffLights
 						stuckTimer = 0;
 					}
 					isCollision = false;
-					foreach ( Border arr in LevelData.Border ) {
-						Rectangle player = new Rectangle( ( int )position.X, ( int )position.Y, ( int )( 154 * GameSettings.SCREEN_SCALE_X ), ( int )( 220 * GameSettings.SCREEN_SCALE_Y ) );
+					foreach ( Border border in LevelData.Border ) {
+						Rectangle spriteBox = new Rectangle( ( int )position.X, ( int )position.Y, ( int )( 154 * GameSettings.SCREEN_SCALE_X ), ( int )( 220 * GameSettings.SCREEN_SCALE_Y ) );
 
-						if ( player.Intersects( arr.Area ) ) {
+						if ( spriteBox.Intersects( border.Area ) ) {
 							isCollision = true;
 						}
 
-						if ( collider2.Intersects( arr.Area ) ) {
+						if ( wallCollider.Intersects( border.Area ) ) {
 							if ( !walkOrSlip ) {
 								stateAnimation = StateAnimation.Collide;
 								// Collide sheets have only two frames, so a walk frame index of 2
@@ -866,8 +866,8 @@ namespace SailorOffLights
 				// 30 and act as walls on level 25. The hurt sound plays once, because isStop is
 				// set right after it and the IsStop check skips the sound on later frames.
 				if ( LevelManager.boxLight.CurrentState == XUILibrary.XUICheckBox.State.Enabled ) {
-					foreach ( Border arr in LevelData.BorderDark ) {
-						if ( collider.Intersects( arr.Area ) ) {
+					foreach ( Border darkBorder in LevelData.BorderDark ) {
+						if ( collider.Intersects( darkBorder.Area ) ) {
 							if ( GameData.CurrentLevel == 24 || GameData.CurrentLevel == 30 ) {
 								if ( stateAnimation != StateAnimation.Hurt ) animationNumber = 0;
 								LevelData.Player.StateAnimation = StateAnimation.Hurt;
@@ -901,8 +901,8 @@ namespace SailorOffLights
 					trianglePoint[2] = new Vector2( position.X + 154 * GameSettings.SCREEN_SCALE_X, position.Y + 220 * GameSettings.SCREEN_SCALE_Y );
 					playerTriangle = new Triangle( trianglePoint );
 
-					foreach ( Triangle arr in LevelData.Triangle ) {
-						if ( Triangle.BoundingTriangles( playerTriangle.TrianglePoints, arr.TrianglePoints ) ) {
+					foreach ( Triangle triangle in LevelData.Triangle ) {
+						if ( Triangle.BoundingTriangles( playerTriangle.TrianglePoints, triangle.TrianglePoints ) ) {
 							stateAnimation = StateAnimation.Collide;
 							if ( animationNumber > 1 ) {
 								animationNumber = 0;
