@@ -153,7 +153,7 @@ namespace SailorOffLights
                 // never interrupts a track that is already playing.
                 if (MediaPlayer.State == MediaState.Stopped)
                 {
-                    MediaPlayer.Play(LevelData.sei[0]);
+                    MediaPlayer.Play(LevelData.bgm[0]);
                 }
             }
 

@@ -363,7 +363,7 @@ namespace SailorOffLights
 			// Stop then replay the menu track, index 0.
 			MediaPlayer.Stop();
 			if (MediaPlayer.State == MediaState.Stopped) {
-				MediaPlayer.Play(LevelData.sei[0]);
+				MediaPlayer.Play(LevelData.bgm[0]);
 			}
 		}
 		#endregion
@@ -394,7 +394,7 @@ namespace SailorOffLights
 
 			MediaPlayer.Stop();
 			if (MediaPlayer.State == MediaState.Stopped) {
-				MediaPlayer.Play(LevelData.sei[0]);
+				MediaPlayer.Play(LevelData.bgm[0]);
 			}
 		}
 		#endregion
@@ -493,22 +493,22 @@ namespace SailorOffLights
 			if (GameData.CurrentLevel == 10) {
 				MediaPlayer.Stop();
 				if (MediaPlayer.State == MediaState.Stopped) {
-					MediaPlayer.Play(LevelData.sei[2]);
+					MediaPlayer.Play(LevelData.bgm[2]);
 				}
 			} else if (GameData.CurrentLevel == 20) {
 				MediaPlayer.Stop();
 				if (MediaPlayer.State == MediaState.Stopped) {
-					MediaPlayer.Play(LevelData.sei[3]);
+					MediaPlayer.Play(LevelData.bgm[3]);
 				}
 			} else if (GameData.CurrentLevel == 30) {
 				MediaPlayer.Stop();
 				if (MediaPlayer.State == MediaState.Stopped) {
-					MediaPlayer.Play(LevelData.sei[4]);
+					MediaPlayer.Play(LevelData.bgm[4]);
 				}
 			} else if (GameData.CurrentLevel == 40) {
 				MediaPlayer.Stop();
 				if (MediaPlayer.State == MediaState.Stopped) {
-					MediaPlayer.Play(LevelData.sei[5]);
+					MediaPlayer.Play(LevelData.bgm[5]);
 				}
 			} else {
 				if (MediaPlayer.State == MediaState.Paused) {
@@ -589,7 +589,7 @@ namespace SailorOffLights
 
 					MediaPlayer.Stop();
 					if (MediaPlayer.State == MediaState.Stopped) {
-						MediaPlayer.Play(LevelData.sei[0]);
+						MediaPlayer.Play(LevelData.bgm[0]);
 					}
 				}
 			}
@@ -1343,9 +1343,9 @@ namespace SailorOffLights
 					// Builds the level label as stage-level, ten levels per stage. For example,
 					// level 23 gives (22 / 10 + 1) = 3 and (22 % 10 + 1) = 3, so "Lv 3-3". The
 					// text is centred on x = 768, half of the 1536-wide design screen.
-					float X = GameSettings.BasicFont.MeasureString("Lv " + ((GameData.CurrentLevel - 1) / 10 + 1).ToString() + "-" + ((GameData.CurrentLevel - 1) % 10 + 1).ToString()).X;
+					float textWidth = GameSettings.BasicFont.MeasureString("Lv " + ((GameData.CurrentLevel - 1) / 10 + 1).ToString() + "-" + ((GameData.CurrentLevel - 1) % 10 + 1).ToString()).X;
 					spriteBatch.DrawString(GameSettings.BasicFont, "Lv " + ((GameData.CurrentLevel - 1) / 10 + 1).ToString() + "-" + ((GameData.CurrentLevel - 1) % 10 + 1).ToString(),
-					                       new Vector2((768 - X / 2) * GameSettings.SCREEN_SCALE_X, 986 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange),
+					                       new Vector2((768 - textWidth / 2) * GameSettings.SCREEN_SCALE_X, 986 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange),
 					                       new Color(LevelData.FadeAlpha, LevelData.FadeAlpha, LevelData.FadeAlpha, LevelData.FadeAlpha),
 					                       0f, Vector2.Zero, new Vector2(GameSettings.SCREEN_SCALE_X, GameSettings.SCREEN_SCALE_Y), SpriteEffects.None, 1f);
 				}

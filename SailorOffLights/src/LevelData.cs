@@ -101,7 +101,7 @@ namespace SailorOffLights
         /// </summary>
         public static TransformEffect.TransformState FadeState; //效果起点 结束 状态  
         //音效
-        public static Song[] sei;
+        public static Song[] bgm;
         public static SoundEffect seMoney;
         public static SoundEffect seWater;
         public static SoundEffect seAnchor;
@@ -145,10 +145,10 @@ namespace SailorOffLights
             }
             T2dCircle = XUIHelper.LoadTexture("Texture/GameObject/circle");
             //声音加载
-            sei = new Song[6];
+            bgm = new Song[6];
             // This loads six background tracks, "Sound/bgm0" to "Sound/bgm5".
-            for (int i = 0; i < sei.Length; i++)
-                sei[i] = XUIHelper.Load<Song>("Sound/bgm" + i);
+            for (int i = 0; i < bgm.Length; i++)
+                bgm[i] = XUIHelper.Load<Song>("Sound/bgm" + i);
             seMoney = XUIHelper.LoadSound("Sound/seMoney");
             seWater = XUIHelper.LoadSound("Sound/seWater");
             seAnchor = XUIHelper.LoadSound("Sound/seAnchor");

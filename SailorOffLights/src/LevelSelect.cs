@@ -469,7 +469,7 @@ namespace SailorOffLights
 		
 		/// <summary>
 		/// Global level ids run from 1 to 50, ten per stage. Level i+1 of stage j+1 is i+1+j*10,
-		/// and it gets music track j+1. For example, level 3 of stage 4 is id 33 and uses sei[4].
+		/// and it gets music track j+1. For example, level 3 of stage 4 is id 33 and uses bgm[4].
 		/// </summary>
 		public static void ControlMusic(GameTime gameTime)
 		{
@@ -487,7 +487,7 @@ namespace SailorOffLights
 				if (MediaPlayer.State == MediaState.Playing)
 				{
 					MediaPlayer.Stop();
-					MediaPlayer.Play(LevelData.sei[music]);
+					MediaPlayer.Play(LevelData.bgm[music]);
 				}
 			}
 		}
@@ -587,8 +587,8 @@ namespace SailorOffLights
 			{
 				moveSpeed += 2 * GameSettings.SCREEN_SCALE_X;
 			
-				foreach (XUIBase x in stageIcon)
-					x.Position += new Vector2(moveSpeed, 0);
+				foreach (XUIBase icon in stageIcon)
+					icon.Position += new Vector2(moveSpeed, 0);
 				
 				tempMove += moveSpeed;
 				
@@ -604,8 +604,8 @@ namespace SailorOffLights
 			{
 				moveSpeed -= 2 * GameSettings.SCREEN_SCALE_X;
 				
-				foreach (XUIBase x in stageIcon)
-					x.Position += new Vector2(moveSpeed, 0);
+				foreach (XUIBase icon in stageIcon)
+					icon.Position += new Vector2(moveSpeed, 0);
 				
 				tempMove += moveSpeed;
 				
@@ -654,8 +654,8 @@ namespace SailorOffLights
 			
 			if (stageSelect == StageSelect.Main)
 			{
-				foreach (XUIButton x in stageIcon)
-					x.Draw(spriteBatch);
+				foreach (XUIButton icon in stageIcon)
+					icon.Draw(spriteBatch);
 				
 				// The lock overlay is drawn where IsStageLock is false, matching the icons that
 				// Slider leaves without updates. Stage 1 never gets a lock.
@@ -665,8 +665,8 @@ namespace SailorOffLights
 			}
 			else
 			{
-				foreach (XUIButton x in levelIcon)
-					x.Draw(spriteBatch);
+				foreach (XUIButton icon in levelIcon)
+					icon.Draw(spriteBatch);
 				
 				// One coin sprite is drawn per coin recorded for that level, stepped 55 units to
 				// the right under the icon.

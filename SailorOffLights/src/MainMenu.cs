@@ -177,7 +177,7 @@ namespace SailorOffLights
 			SceneManager.FadeEffectAndSwitchScene (false);
 			isChange = true;
 		}
-		private void ResetGameData (object sneder, EventArgs e)
+		private void ResetGameData (object sender, EventArgs e)
 		{
 			resetPanel.Visible = true;
 		}

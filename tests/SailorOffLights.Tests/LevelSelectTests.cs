@@ -93,7 +93,7 @@ namespace Tests
             {
                 Assert.Equal(SceneManager.GameScene.GamePlay, SceneManager.CurrentScene);
                 Assert.Equal(1, GameData.CurrentLevel);
-                Assert.Same(LevelData.sei[1], MediaPlayer.Queue.ActiveSong);
+                Assert.Same(LevelData.bgm[1], MediaPlayer.Queue.ActiveSong);
             });
 
             Finger.OpenLevelSelect(fixture, StageSelect.Three);

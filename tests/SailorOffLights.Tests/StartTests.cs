@@ -34,7 +34,7 @@ namespace Tests
                 Assert.False(fixture.Game.GraphicsDevice.PresentationParameters.IsFullScreen);
                 Assert.NotNull(MainMenu.boxMusic);
                 Assert.NotNull(MainMenu.boxSound);
-                Assert.Same(LevelData.sei[0], fixture.StartSong);
+                Assert.Same(LevelData.bgm[0], fixture.StartSong);
             });
         }
 

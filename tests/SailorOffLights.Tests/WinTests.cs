@@ -213,7 +213,7 @@ namespace Tests
             {
                 Assert.Equal(SceneManager.GameScene.LevelSelect, SceneManager.CurrentScene);
                 Assert.Equal(StageSelect.One, LevelSelect.stageSelect);
-                Assert.Same(LevelData.sei[0], MediaPlayer.Queue.ActiveSong);
+                Assert.Same(LevelData.bgm[0], MediaPlayer.Queue.ActiveSong);
             });
         }
     }
