@@ -459,8 +459,8 @@ namespace XUILibrary
             if (listText.Count > 0)
             {
                 // Bounds exist only for rows that hold an item.
-                int temp = count < showedItemCount ? count : showedItemCount;
-                for (int i = 0; i < temp; i++)
+                int boundCount = count < showedItemCount ? count : showedItemCount;
+                for (int i = 0; i < boundCount; i++)
                 {
                         // Row i starts offset.Y + LineSpacing × i below the control's top, scaled
                         // by scaleY. Example: Position.Y 100, offset.Y 50, LineSpacing 20 and

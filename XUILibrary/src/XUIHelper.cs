@@ -241,10 +241,10 @@ namespace XUILibrary
             // The segment is drawn by stretching the white pixel to length by thick. For p1 (0,0)
             // and p2 (3,4), length is 5 and rotation is Atan2(4,3), about 0.927 radians. If p1
             // equals p2, length is 0, so nothing shows.
-            var distance = p2.X - p1.X;
+            var width = p2.X - p1.X;
             var height = p2.Y - p1.Y;
-            var length = (float)Math.Sqrt((distance * distance) + (height * height));
-            var rotation = (float)Math.Atan2(height, distance);
+            var length = (float)Math.Sqrt((width * width) + (height * height));
+            var rotation = (float)Math.Atan2(height, width);
 
             // The points and thickness are passed to SpriteBatch as given, without being
             // multiplied by SCREEN_RATIO as the Draw overloads do. The rotation is already in
@@ -319,9 +319,9 @@ namespace XUILibrary
         /// </summary>
         public static float GetTwoPointDistance(Vector2 p1, Vector2 p2)
         {
-            var distance = p2.X - p1.X;
+            var width = p2.X - p1.X;
             var height = p2.Y - p1.Y;
-            return (float)Math.Sqrt((distance * distance) + (height * height));
+            return (float)Math.Sqrt((width * width) + (height * height));
         }
 
         /// <summary>
@@ -339,9 +339,9 @@ namespace XUILibrary
         /// </summary>
         public static float GetTwoPointAngle(Vector2 p1, Vector2 p2)
         {
-            var distance = p2.X - p1.X;
+            var width = p2.X - p1.X;
             var height = p2.Y - p1.Y;
-            return (float)Math.Atan2(height, distance);
+            return (float)Math.Atan2(height, width);
         }
 
         /// <summary>

@@ -256,8 +256,8 @@ namespace XUILibrary
                 Rectangle rectangle;
                 // Bounds exist only for rows that hold an item, so 3 items with 8 visible rows
                 // give 3 bounds.
-                int temp = count < showedItemCount ? count : showedItemCount;
-                for (int i = 0; i < temp; i++)
+                int boundCount = count < showedItemCount ? count : showedItemCount;
+                for (int i = 0; i < boundCount; i++)
                 {
                     if (destinationRectangle.IsEmpty)
                     {
