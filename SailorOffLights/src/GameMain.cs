@@ -43,17 +43,17 @@ namespace SailorOffLights
             // The scale factors are crossed on purpose for the portrait orientation: the back
             // buffer width is divided by the design height and the back buffer height by the
             // design width.
-            GameSettings.SCREEN_SCALE_Y = (float)graphics.PreferredBackBufferWidth / (float)GameSettings.ScreenHeight;
-            GameSettings.SCREEN_SCALE_X = (float)graphics.PreferredBackBufferHeight / (float)GameSettings.ScreenWidth;
+            GameSettings.SCREEN_SCALE_Y = (float)graphics.PreferredBackBufferWidth / GameSettings.ScreenHeight;
+            GameSettings.SCREEN_SCALE_X = (float)graphics.PreferredBackBufferHeight / GameSettings.ScreenWidth;
 
-            ScreenRatio = (float)graphics.PreferredBackBufferWidth / (float)graphics.PreferredBackBufferHeight;
+            ScreenRatio = (float)graphics.PreferredBackBufferWidth / graphics.PreferredBackBufferHeight;
             // Devices wider than 3:2 are clamped to a 1.5 aspect. For example, an 800 by 480
             // buffer has ratio 1.67, so tempHeight becomes 720 and tempRange becomes (800 - 720) /
             // 2 = 40, the margin on each side.
             if (ScreenRatio > 1.5f)
             {
                 tempHeight = (int)(graphics.PreferredBackBufferHeight * 1.5f);
-                GameSettings.SCREEN_SCALE_Y = (float)tempHeight / (float)GameSettings.ScreenHeight;
+                GameSettings.SCREEN_SCALE_Y = (float)tempHeight / GameSettings.ScreenHeight;
                 tempRange = (graphics.PreferredBackBufferWidth - tempHeight) / 2;
             }
 

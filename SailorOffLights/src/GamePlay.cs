@@ -652,10 +652,9 @@ namespace SailorOffLights
 		{
 			#region 玩家碰撞金幣邏輯
 			foreach (FixedObject money in LevelData.Money) {
-				Rectangle rec = LevelData.Player.Collider;
 				// The coin hit box is moved 20 scaled pixels in from the sprite's corner. The
 				// Visible check stops a coin from being counted twice.
-				if (rec.Intersects(new Rectangle((int)(money.Position.X + 20 * GameSettings.SCREEN_SCALE_X), (int)(money.Position.Y + 20 * GameSettings.SCREEN_SCALE_Y),
+				if (LevelData.Player.Collider.Intersects(new Rectangle((int)(money.Position.X + 20 * GameSettings.SCREEN_SCALE_X), (int)(money.Position.Y + 20 * GameSettings.SCREEN_SCALE_Y),
 				                   (int)(money.Width * GameSettings.SCREEN_SCALE_X), (int)(money.Height * GameSettings.SCREEN_SCALE_Y))) && money.Visible) {
 					LevelData.seMoney.Play(GameSettings.SoundVolume, 0f, 0f);
 					LevelData.EatNumber++;
@@ -1067,8 +1066,7 @@ namespace SailorOffLights
 			}
 
 			if (helpMode[0] == HelpMode.Click && TouchManager.TouchCollection.Count > 0) {
-				var touch = TouchManager.TouchCollection[0];
-				if (touch.State == TouchLocationState.Pressed) {
+				if (TouchManager.TouchCollection[0].State == TouchLocationState.Pressed) {
 					helpMode[0] = HelpMode.End;
 					LevelData.FadeState = TransformEffect.TransformState.FadeIn;
 					if (!GameData.IsUseHelpMode) {
@@ -1078,8 +1076,7 @@ namespace SailorOffLights
 			}
 
 			if (helpMode[0] == HelpMode.Start && TouchManager.TouchCollection.Count > 0) {
-				var touch = TouchManager.TouchCollection[0];
-				if (touch.State == TouchLocationState.Pressed) {
+				if (TouchManager.TouchCollection[0].State == TouchLocationState.Pressed) {
 					helpMode[0] = HelpMode.Click;
 				}
 			}
@@ -1298,7 +1295,7 @@ namespace SailorOffLights
 						// Row 1 of moneySR has a single static frame. This only works because
 						// UpdateItemEffect forces moneyNumber to 0 whenever the light box is not
 						// Enabled. The same holds for anchorSR and anchorNumber.
-						GameSettings.Draw(spriteBatch, LevelData.T2dMoney, LevelData.Money[i].Position, moneySR[(int)LevelManager.boxLight.CurrentState][(int)moneyNumber], 2f);
+						GameSettings.Draw(spriteBatch, LevelData.T2dMoney, LevelData.Money[i].Position, moneySR[(int)LevelManager.boxLight.CurrentState][moneyNumber], 2f);
 					}
 				}
 				#endregion
@@ -1309,7 +1306,7 @@ namespace SailorOffLights
 					if (LevelManager.boxLight.CurrentState == XUICheckBox.State.Enabled) {
 						GameSettings.Draw(spriteBatch, t2dShadow, LevelData.AnchorShadowPos, LevelData.ShadowScale * 2);
 					}
-					GameSettings.Draw(spriteBatch, LevelData.T2dAnchor, LevelData.Anchor.Position, anchorSR[(int)LevelManager.boxLight.CurrentState][(int)anchorNumber], 2f);
+					GameSettings.Draw(spriteBatch, LevelData.T2dAnchor, LevelData.Anchor.Position, anchorSR[(int)LevelManager.boxLight.CurrentState][anchorNumber], 2f);
 				}
 				#endregion
 
@@ -1416,7 +1413,7 @@ namespace SailorOffLights
 				}
 
 				if (helpMode[3] == HelpMode.Start) {
-					GameSettings.Draw(spriteBatch, t2dCircle, new Vector2((int)48 * GameSettings.SCREEN_SCALE_X, 1780 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), 2f);
+					GameSettings.Draw(spriteBatch, t2dCircle, new Vector2(48 * GameSettings.SCREEN_SCALE_X, 1780 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), 2f);
 					spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(48 * GameSettings.SCREEN_SCALE_X), (int)(2048 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle((int)(48 * GameSettings.SCREEN_SCALE_X), (int)(2030 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(20 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle((int)(48 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(250 * GameSettings.SCREEN_SCALE_X), (int)(1782 * GameSettings.SCREEN_SCALE_Y)), Color.White);

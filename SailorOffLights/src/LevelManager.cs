@@ -46,8 +46,7 @@ namespace SailorOffLights
             {
                 if (TouchManager.TouchCollection.Count > 0 && TouchManager.IsTouchOver(boxLight))
                 {
-                    TouchLocation touch = TouchManager.TouchCollection[0];
-                    if (touch.State == TouchLocationState.Pressed)
+                    if (TouchManager.TouchCollection[0].State == TouchLocationState.Pressed)
                     {
                         if (LevelData.Player.StateAnimation == StateAnimation.Walk ||
                             LevelData.Player.StateAnimation == StateAnimation.Slip)

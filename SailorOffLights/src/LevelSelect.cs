@@ -55,8 +55,7 @@ namespace SailorOffLights
 		public override void Initialize()
 		{
 			t2dBackground = XUIHelper.LoadTexture("Texture/LevelSelect/background");
-			Texture2D btnGobackTexture = XUIHelper.LoadTexture("Texture/Menu/btnGoback");
-			btnGoback = new XUIButton(btnGobackTexture, new Vector2(50 * GameSettings.SCREEN_SCALE_X, 50 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), GobackAction) { ScaleX = GameSettings.SCREEN_SCALE_X * 2, ScaleY = GameSettings.SCREEN_SCALE_Y * 2 };
+			btnGoback = new XUIButton(XUIHelper.LoadTexture("Texture/Menu/btnGoback"), new Vector2(50 * GameSettings.SCREEN_SCALE_X, 50 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), GobackAction) { ScaleX = GameSettings.SCREEN_SCALE_X * 2, ScaleY = GameSettings.SCREEN_SCALE_Y * 2 };
 			
 			t2dLock = XUIHelper.LoadTexture("Texture/LevelSelect/lock");
 			
