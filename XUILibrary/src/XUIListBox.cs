@@ -71,7 +71,7 @@ namespace XUILibrary
         /// <summary>
         /// The rectangle of list box.
         /// </summary>
-        new public Rectangle Bound
+        public Rectangle Bound
         {
             get
             {
@@ -370,7 +370,7 @@ namespace XUILibrary
                         CreateSelectedArea(game, listItemBounds[0]);
                     }
 
-                    spriteBatch.Draw(t2dSelectedArea, new Rectangle((int)(listItemBounds[selectedIndex].X * XUIManager.SCREEN_RATIO.X), (int)(listItemBounds[selectedIndex].Y * XUIManager.SCREEN_RATIO.Y), (int)((int)listItemBounds[selectedIndex].Width * XUIManager.SCREEN_RATIO.X), (int)(listItemBounds[selectedIndex].Height * XUIManager.SCREEN_RATIO.Y)), null, selectedAreaColor, MathHelper.ToRadians(angle), Vector2.Zero, spriteEffects, layerDepth);
+                    spriteBatch.Draw(t2dSelectedArea, new Rectangle((int)(listItemBounds[selectedIndex].X * XUIManager.SCREEN_RATIO.X), (int)(listItemBounds[selectedIndex].Y * XUIManager.SCREEN_RATIO.Y), (int)(listItemBounds[selectedIndex].Width * XUIManager.SCREEN_RATIO.X), (int)(listItemBounds[selectedIndex].Height * XUIManager.SCREEN_RATIO.Y)), null, selectedAreaColor, MathHelper.ToRadians(angle), Vector2.Zero, spriteEffects, layerDepth);
                 }
             }
         }

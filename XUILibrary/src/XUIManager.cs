@@ -20,8 +20,8 @@ namespace XUILibrary
             // Ratio maps the fixed design resolution to the real viewport; e.g. a 1600x960
             // viewport over 800x480 gives (2, 2). Element positions stay in design units and are
             // multiplied by this when drawn.
-            SCREEN_RATIO.X = ((float)game.GraphicsDevice.Viewport.Width) / ((float)GAME_WIDTH);
-            SCREEN_RATIO.Y = ((float)game.GraphicsDevice.Viewport.Height) / ((float)GAME_HEIGHT);
+            SCREEN_RATIO.X = (float)game.GraphicsDevice.Viewport.Width / GAME_WIDTH;
+            SCREEN_RATIO.Y = (float)game.GraphicsDevice.Viewport.Height / GAME_HEIGHT;
         }
         /// <summary>
         /// Overrides the design resolution before computing the ratio, so later calls to the
@@ -32,8 +32,8 @@ namespace XUILibrary
         {
             GAME_WIDTH = gameWidth;
             GAME_HEIGHT = gameHeight;
-            SCREEN_RATIO.X = ((float)game.GraphicsDevice.Viewport.Width) / ((float)gameWidth);
-            SCREEN_RATIO.Y = ((float)game.GraphicsDevice.Viewport.Height) / ((float)gameHeight);
+            SCREEN_RATIO.X = (float)game.GraphicsDevice.Viewport.Width / gameWidth;
+            SCREEN_RATIO.Y = (float)game.GraphicsDevice.Viewport.Height / gameHeight;
         }
         public static int Count
         {
