@@ -1324,7 +1324,7 @@ namespace SailorOffLights
 				#region 繪製泡泡動畫
 				if (GameState == GameState.Win || GameState == GameState.Lose) {
 					foreach (Bubble bubble in LevelData.Bubbles) {
-						if (bubble.Position.Y < 2048 * GameSettings.SCREEN_SCALE_Y) {
+						if (bubble.Position.Y < GameSettings.ScreenHeight * GameSettings.SCREEN_SCALE_Y) {
 							GameSettings.Draw(spriteBatch, t2dBubble, bubble.Position, 2f);
 						}
 					}
@@ -1335,7 +1335,7 @@ namespace SailorOffLights
 				// The banner is drawn while a fade is running or waiting, which covers entering a
 				// level.
 				if (LevelData.FadeState != TransformEffect.TransformState.Complete) { //在關卡1時，進入場景時會繪製。
-					spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(974 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(100 * GameSettings.SCREEN_SCALE_Y)),
+					spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(974 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(100 * GameSettings.SCREEN_SCALE_Y)),
 					                 new Color(LevelData.FadeAlpha, LevelData.FadeAlpha, LevelData.FadeAlpha, LevelData.FadeAlpha));
 					// Builds the level label as stage-level, ten levels per stage. For example,
 					// level 23 gives (22 / 10 + 1) = 3 and (22 % 10 + 1) = 3, so "Lv 3-3". The
@@ -1369,9 +1369,9 @@ namespace SailorOffLights
 			// centred.
 			if (GameMain.ScreenRatio > 1.5f) {
 				spriteBatch.Draw(t2dBlack, new Rectangle(0, 0,
-				                                         (int)(1536 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange), Color.Black);
-				spriteBatch.Draw(t2dBlack, new Rectangle(0, (int)(2048 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange),
-				                                         (int)(1536 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange), Color.Black);
+				                                         (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), GameMain.tempRange), Color.Black);
+				spriteBatch.Draw(t2dBlack, new Rectangle(0, (int)(GameSettings.ScreenHeight * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange),
+				                                         (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), GameMain.tempRange), Color.Black);
 			}
 			#endregion
 			
@@ -1385,7 +1385,7 @@ namespace SailorOffLights
 		{
 			if (GameData.CurrentLevel == 1) {
 				if (helpMode[0] == HelpMode.Start || helpMode[0] == HelpMode.Click) {
-					spriteBatch.Draw(t2dCartoon, new Rectangle(0, cartoonPosY + GameMain.tempRange, (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(4270 * GameSettings.SCREEN_SCALE_Y)), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 1f);
+					spriteBatch.Draw(t2dCartoon, new Rectangle(0, cartoonPosY + GameMain.tempRange, (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(4270 * GameSettings.SCREEN_SCALE_Y)), null, Color.White, 0f, Vector2.Zero, SpriteEffects.None, 1f);
 				}
 
 				if (helpMode[0] == HelpMode.Click) {
@@ -1396,10 +1396,10 @@ namespace SailorOffLights
 					GameSettings.Draw(spriteBatch, t2dCircle, new Vector2((int)(654 * GameSettings.SCREEN_SCALE_X), (int)(338 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)), 2);
 					// The blank rectangles cover everything around the circle, leaving a hole over
 					// the highlighted object. The same pattern is used for each page below.
-					spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(334 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+					spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(334 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(334 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(654 * GameSettings.SCREEN_SCALE_X), (int)(254 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle((int)(902 * GameSettings.SCREEN_SCALE_X), (int)(334 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(654 * GameSettings.SCREEN_SCALE_X), (int)(254 * GameSettings.SCREEN_SCALE_Y)), Color.White);
-					spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(586 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(1470 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+					spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(586 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(1470 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					GameSettings.Draw(spriteBatch, t2dHelp[0], new Vector2((int)(450 * GameSettings.SCREEN_SCALE_X), (int)(220 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)), 2);
 				}
 
@@ -1407,15 +1407,15 @@ namespace SailorOffLights
 					GameSettings.Draw(spriteBatch, t2dCircle, new Vector2((int)(1200 * GameSettings.SCREEN_SCALE_X), (int)(1715 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)), 2.6f);
 					spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(1527 * GameSettings.SCREEN_SCALE_X), (int)(1715 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(1715 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(1200 * GameSettings.SCREEN_SCALE_X), (int)(325 * GameSettings.SCREEN_SCALE_Y)), Color.White);
-					spriteBatch.Draw(t2dBlank, new Rectangle((int)(1527 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(11 * GameSettings.SCREEN_SCALE_X), (int)(2048 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+					spriteBatch.Draw(t2dBlank, new Rectangle((int)(1527 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(11 * GameSettings.SCREEN_SCALE_X), (int)(GameSettings.ScreenHeight * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(2038 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(1527 * GameSettings.SCREEN_SCALE_X), (int)(20 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					GameSettings.Draw(spriteBatch, t2dHelp[1], new Vector2((int)(900 * GameSettings.SCREEN_SCALE_X), (int)(LevelManager.boxLight.Position.Y - 148 * GameSettings.SCREEN_SCALE_Y)), 2);
 				}
 
 				if (helpMode[3] == HelpMode.Start) {
 					GameSettings.Draw(spriteBatch, t2dCircle, new Vector2(48 * GameSettings.SCREEN_SCALE_X, 1780 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), 2f);
-					spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(48 * GameSettings.SCREEN_SCALE_X), (int)(2048 * GameSettings.SCREEN_SCALE_Y)), Color.White);
-					spriteBatch.Draw(t2dBlank, new Rectangle((int)(48 * GameSettings.SCREEN_SCALE_X), (int)(2030 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(20 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+					spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(48 * GameSettings.SCREEN_SCALE_X), (int)(GameSettings.ScreenHeight * GameSettings.SCREEN_SCALE_Y)), Color.White);
+					spriteBatch.Draw(t2dBlank, new Rectangle((int)(48 * GameSettings.SCREEN_SCALE_X), (int)(2030 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(20 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle((int)(48 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(250 * GameSettings.SCREEN_SCALE_X), (int)(1782 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					spriteBatch.Draw(t2dBlank, new Rectangle((int)(298 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(1238 * GameSettings.SCREEN_SCALE_X), (int)(2030 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 					GameSettings.Draw(spriteBatch, t2dHelp[2], new Vector2((int)(48 * GameSettings.SCREEN_SCALE_X), (int)(1680 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)), 2);
@@ -1427,13 +1427,13 @@ namespace SailorOffLights
 				                                                      (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y)), 2f);
 				// The hole follows the player: the masks surround a box from 10 above to 238 below
 				// its position and from 50 left to 198 right.
-				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y - GameMain.tempRange)), Color.White);
+				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y - GameMain.tempRange)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(-2000 * GameSettings.SCREEN_SCALE_X + LevelData.Player.Position.X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y), 
 				                                         (int)(1948 * GameSettings.SCREEN_SCALE_X), (int)(250 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(LevelData.Player.Position.X + 198 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y), 
 				                                         (int)(1700 * GameSettings.SCREEN_SCALE_X), (int)(250 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(LevelData.Player.Position.Y + 238 * GameSettings.SCREEN_SCALE_Y), 
-				                                         (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(2000 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+				                                         (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(2000 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 
 				// The hint is kept on screen: near the left edge it is aligned to the player, near
 				// the right edge it is placed to the left, and otherwise it is centred on the
@@ -1451,10 +1451,10 @@ namespace SailorOffLights
 
 			if (helpMode[5] == HelpMode.Start) {
 				GameSettings.Draw(spriteBatch, t2dCircle, new Vector2((int)(LevelData.Player.Position.X - 50 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10* GameSettings.SCREEN_SCALE_Y)), 2f);
-				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y - GameMain.tempRange)), Color.White);
+				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y - GameMain.tempRange)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(-2000 * GameSettings.SCREEN_SCALE_X + LevelData.Player.Position.X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y), (int)(1948 * GameSettings.SCREEN_SCALE_X), (int)(250 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(LevelData.Player.Position.X + 198 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y), (int)(1700 * GameSettings.SCREEN_SCALE_X), (int)(250 * GameSettings.SCREEN_SCALE_Y)), Color.White);
-				spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(LevelData.Player.Position.Y + 238 * GameSettings.SCREEN_SCALE_Y), (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(2000 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+				spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(LevelData.Player.Position.Y + 238 * GameSettings.SCREEN_SCALE_Y), (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(2000 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 
 				if (LevelData.Player.Position.X < 100 * GameSettings.SCREEN_SCALE_X) {
 					GameSettings.Draw(spriteBatch, t2dHelp[4], new Vector2((int)LevelData.Player.Position.X, (int)(LevelData.Player.Position.Y - 100 * GameSettings.SCREEN_SCALE_Y)), 2);
@@ -1469,10 +1469,10 @@ namespace SailorOffLights
 
 			if (helpMode[6] == HelpMode.Start) {
 				GameSettings.Draw(spriteBatch, t2dCircle, new Vector2((int)(LevelData.Player.Position.X - 50 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y)), 2f);
-				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y - GameMain.tempRange)), Color.White);
+				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y - GameMain.tempRange)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(-2000 * GameSettings.SCREEN_SCALE_X + LevelData.Player.Position.X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y), (int)(1948 * GameSettings.SCREEN_SCALE_X), (int)(250 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(LevelData.Player.Position.X + 198 * GameSettings.SCREEN_SCALE_X), (int)(LevelData.Player.Position.Y - 10 * GameSettings.SCREEN_SCALE_Y), (int)(1700 * GameSettings.SCREEN_SCALE_X), (int)(250 * GameSettings.SCREEN_SCALE_Y)), Color.White);
-				spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(LevelData.Player.Position.Y + 238 * GameSettings.SCREEN_SCALE_Y), (int)(1536 * GameSettings.SCREEN_SCALE_X), (int)(2000 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+				spriteBatch.Draw(t2dBlank, new Rectangle(0, (int)(LevelData.Player.Position.Y + 238 * GameSettings.SCREEN_SCALE_Y), (int)(GameSettings.ScreenWidth * GameSettings.SCREEN_SCALE_X), (int)(2000 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 
 				if (LevelData.Player.Position.X < 100 * GameSettings.SCREEN_SCALE_X) {
 					GameSettings.Draw(spriteBatch, t2dHelp[5], new Vector2((int)LevelData.Player.Position.X, (int)(LevelData.Player.Position.Y - 100 * GameSettings.SCREEN_SCALE_Y)), 2);
@@ -1485,10 +1485,10 @@ namespace SailorOffLights
 
 			if (helpMode[7] == HelpMode.Start) {
 				GameSettings.Draw(spriteBatch, t2dCircle, new Vector2(425 * GameSettings.SCREEN_SCALE_X, 1600 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), 2f);
-				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(426 * GameSettings.SCREEN_SCALE_X), (int)(2048 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+				spriteBatch.Draw(t2dBlank, new Rectangle(0, GameMain.tempRange, (int)(426 * GameSettings.SCREEN_SCALE_X), (int)(GameSettings.ScreenHeight * GameSettings.SCREEN_SCALE_Y)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(426 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(252 * GameSettings.SCREEN_SCALE_X), (int)(1600 * GameSettings.SCREEN_SCALE_Y)), Color.White);
 				spriteBatch.Draw(t2dBlank, new Rectangle((int)(426 * GameSettings.SCREEN_SCALE_X), (int)(1850 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange), (int)(252 * GameSettings.SCREEN_SCALE_X), (int)(288 * GameSettings.SCREEN_SCALE_Y)), Color.White);
-				spriteBatch.Draw(t2dBlank, new Rectangle((int)(677 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(860 * GameSettings.SCREEN_SCALE_X), (int)(2048 * GameSettings.SCREEN_SCALE_Y)), Color.White);
+				spriteBatch.Draw(t2dBlank, new Rectangle((int)(677 * GameSettings.SCREEN_SCALE_X), GameMain.tempRange, (int)(860 * GameSettings.SCREEN_SCALE_X), (int)(GameSettings.ScreenHeight * GameSettings.SCREEN_SCALE_Y)), Color.White);
 				GameSettings.Draw(spriteBatch, t2dHelp[6], new Vector2((int)(200 * GameSettings.SCREEN_SCALE_X), (int)(1500 * GameSettings.SCREEN_SCALE_Y + GameMain.tempRange)), 2);
 			}
 		}
