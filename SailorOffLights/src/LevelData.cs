@@ -1230,7 +1230,7 @@ namespace SailorOffLights
             }
             // The anchor and coin counters for the run are zeroed in one chained assignment.
             GamePlay.anchorNumber = GamePlay.moneyNumber = 0;
-            // The light checkbox is set back to unchecked at every level start.
+            // The light checkbox is set back to Enabled at every level start.
             LevelManager.boxLight.CurrentState = XUICheckBox.State.Enabled;
             // SwitchNumber is a byte, so it holds values from 0 to 255.
             SwitchNumber = 0;

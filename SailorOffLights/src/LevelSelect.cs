@@ -533,7 +533,7 @@ namespace SailorOffLights
 			// 518.
 			if (stageIcon[0].Position.X < -1554 * GameSettings.SCREEN_SCALE_X)
 				for (int i = 0; i < stageIcon.Length;i++)
-					stageIcon[i].X = ((129.5f * i) + (-388.5f)) * GameSettings.SCREEN_SCALE_X * 4;
+					stageIcon[i].X = ((129.5f * i) - 388.5f) * GameSettings.SCREEN_SCALE_X * 4;
 			
 			// Stage 1 always takes clicks. Icon i+1 is only updated, and so clickable, when
 			// IsStageLock[i] is true, so a true entry means that stage is open.
