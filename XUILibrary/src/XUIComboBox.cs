@@ -388,24 +388,20 @@ namespace XUILibrary
         {
             for (int i = 0; i < showedItemCount; i++)
             {
-                while (true)
+                try
                 {
-                    try
+                    if (area.Contains((int)touchPosition.X, (int)touchPosition.Y)
+                        && touchPosition.Y < listItemBounds[i].Y + CharacterHeight * scaleY)
                     {
-                        if (area.Contains((int)touchPosition.X, (int)touchPosition.Y)
-                            && touchPosition.Y < listItemBounds[i].Y + CharacterHeight * scaleY)
-                        {
-                            selectedIndex = i;
-                            selectedItem = listText[index + i];
-                            isShowSelectedItem = false;
-                            return;
-                        }
+                        selectedIndex = i;
+                        selectedItem = listText[index + i];
+                        isShowSelectedItem = false;
+                        return;
                     }
-                    catch (ArgumentException e)
-                    {
-                        e.Message.ToString();
-                    }
-                    break;
+                }
+                catch (ArgumentException e)
+                {
+                    e.Message.ToString();
                 }
             }
         }

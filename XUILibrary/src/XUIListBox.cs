@@ -217,34 +217,30 @@ namespace XUILibrary
         {
             for (int i = 0; i < showedItemCount; i++)
             {
-                while (true)
+                try
                 {
-                    try
+                    if (Bound.Contains((int)touchPosition.X, (int)touchPosition.Y)
+                        && touchPosition.Y < listItemBounds[i].Y + CharacterHeight)
                     {
-                        if (Bound.Contains((int)touchPosition.X, (int)touchPosition.Y)
-                            && touchPosition.Y < listItemBounds[i].Y + CharacterHeight)
+                        if (XUIManager.InputMode == InputMode.Mouse)
                         {
-                            if (XUIManager.InputMode == InputMode.Mouse)
-                            {
-                                if (MouseManager.IsMouseLeftPress())
-                                {
-                                    selectedIndex = i;
-                                    selectedItem = listText[index + i];
-                                }
-                            }
-                            else if (TouchManager.TouchCollection[0].State == TouchLocationState.Pressed)
+                            if (MouseManager.IsMouseLeftPress())
                             {
                                 selectedIndex = i;
                                 selectedItem = listText[index + i];
                             }
-                            return;
                         }
+                        else if (TouchManager.TouchCollection[0].State == TouchLocationState.Pressed)
+                        {
+                            selectedIndex = i;
+                            selectedItem = listText[index + i];
+                        }
+                        return;
                     }
-                    catch (ArgumentException e)
-                    {
-                        e.Message.ToString();
-                    }
-                    break;
+                }
+                catch (ArgumentException e)
+                {
+                    e.Message.ToString();
                 }
             }
         }
