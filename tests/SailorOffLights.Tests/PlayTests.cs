@@ -110,7 +110,7 @@ namespace Tests
             return last;
         }
 
-        // ---- job 7: play a level ----
+        // ---- playing a level ----
 
         [Fact]
         public void TappingTheLightStartsTheSailorAndLevelOneIsWonWithItsThreeCoins()
@@ -364,7 +364,7 @@ namespace Tests
             Assert.True(Triangle.BoundingTriangles(corner.TrianglePoints, new Triangle(new[] { new Vector2(20, 20), new Vector2(200, 20), new Vector2(20, 200) }).TrianglePoints));
         }
 
-        // ---- job 8: tapping the sailor ----
+        // ---- tapping the sailor ----
 
         [Fact]
         public void TappingTheSailorReversesHimAndCalmsHimDown()

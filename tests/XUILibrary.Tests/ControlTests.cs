@@ -11,7 +11,7 @@ using static Microsoft.Xna.Framework.Input.Touch.TouchLocationState;
 
 namespace Tests
 {
-    /// <summary>The controls (jobs 13 to 22), each driven by touches at screen pixels.</summary>
+    /// <summary>The controls, each driven by touches at screen pixels.</summary>
     public class ControlTests : XUITest
     {
         public ControlTests(XUIFixture fixture)

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>XUIManager, XUIHelper and the input managers (jobs 23 to 25).</summary>
+    /// <summary>XUIManager, XUIHelper and the input managers.</summary>
     public class ManagerTests : XUITest
     {
         public ManagerTests(XUIFixture fixture)
